@@ -1,0 +1,15 @@
+using CWGenericBase;
+
+namespace SELBERO.DTM.Printing
+{
+	/// <summary>
+	/// Print Tree node type
+	/// </summary>
+	public enum enumPrintNodeType
+	{
+		/// <summary>
+		/// Levels of the print tree: root menu, nested menus, then variables as leaves.
+		/// </summary>
+		RootMenu, Menu, Variable
+	}
+}

@@ -1,0 +1,37 @@
+namespace SELBERO.PF.VDM2000IP.Dtm
+{
+    enum VAR
+    {
+        Invalid = 1,
+        VarValidateVariable,
+        VarLastValidationFailVariable,
+        VarDeviceName,
+        VarDevicePicture,
+        LabelDeviceDescription,
+        ButtonDefault,
+        ButtonShowHeader,
+        MenuAbout,
+        LabelAbout,
+        LabelDisplayInformation,
+        VarDtmVersion,
+        VarDtmBuildDate,
+        LabelDtmInfoName,
+        MenuConfiguration,
+        VarTag,
+        VarIPAddress1,
+        VarIPAddress2,
+        VarIPAddress3,
+        VarIPAddress4,
+        VarIPAddress,
+        ButtonIPAddressSearch,
+        VarAddressMode,
+        VarDetectedAddress,
+        VarDetectedAddressListSelected,
+        VarDetectedAddressList,
+        VarUPnpState,
+        LabelDeviceSelection,
+        ButtonWriteAutoIPRoute,
+        VarUPnpR,
+        VarLocatorIndication,
+    }
+}
