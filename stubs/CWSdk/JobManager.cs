@@ -5,4 +5,3 @@ namespace CodeWrights.JobManager {
   public class clsAsyncJob { public clsAsyncJob(int id, string name, delAsyncJobExecute executor) {} public bool IsFinished() { return true; } }
   public delegate bool delAsyncJobExecute(clsAsyncJob Job, bool bSynchronous);
 }
-namespace XPComponent.CustomSDK1Manager { public class XPCustomManager { public XPCustomManager() {} } }
