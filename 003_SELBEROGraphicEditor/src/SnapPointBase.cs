@@ -2,6 +2,48 @@ using System.Drawing;
 
 namespace SELBERO.GraphicEditor {
     /// <summary>
+    /// A point the mouse position is caught at. It is drawn in model units, under the view
+    /// transform.
+    /// </summary>
+    public abstract class SnapPointBase {
+        private SELBERO.GraphicEditor.Utils.UnitPoint m_SnapPoint;
+
+        protected SnapPointBase(GraphicEditor canvas, DrawTools.DrawObjectBase owner, SELBERO.GraphicEditor.Utils.UnitPoint snappoint) {
+            m_SnapPoint = snappoint;
+        }
+
+        /// <summary>
+        /// The position the mouse is caught at.
+        /// </summary>
+        public SELBERO.GraphicEditor.Utils.UnitPoint SnapPoint {
+            get { return m_SnapPoint; }
+        }
+
+        public abstract void Draw(GraphicEditor canvas, Graphics graphics);
+
+        /// <summary>
+        /// Draws a square marker of 9 pixels at the snap point, whatever the zoom.
+        /// </summary>
+        protected void DrawPoint(GraphicEditor canvas, Graphics graphics, Pen pen, Brush brush) {
+            float size = (float)canvas.ToUnit(4f);
+            RectangleF r = new RectangleF(m_SnapPoint.Point.X, m_SnapPoint.Point.Y, 0, 0);
+            r.Inflate(size, size);
+            graphics.FillRectangle(brush, r);
+            graphics.DrawRectangle(pen, r.X, r.Y, r.Width, r.Height);
+        }
+    }
+
+    /// <summary>
+    /// A crossing of the snap grid.
+    /// </summary>
+    public class GridSnapPoint : SnapPointBase {
+        public GridSnapPoint(GraphicEditor canvas, SELBERO.GraphicEditor.Utils.UnitPoint snappoint) : base(canvas, null, snappoint) { }
+        public override void Draw(GraphicEditor canvas, Graphics graphics) {
+            DrawPoint(canvas, graphics, Pens.Gray, Brushes.White);
+        }
+    }
+
+    /// <summary>
     /// Represents a snap point.
     /// </summary>
     internal class CenterSnapPoint : SnapPointBase {

@@ -5,7 +5,6 @@ namespace SELBERO.GraphicEditor.DrawTools {
 	using System.Drawing;
 	using System.Xml.Serialization;
 	using SELBERO.GraphicEditor.Layers;
-	using SELBERO.GraphicEditor.Properties;
 	using SELBERO.GraphicEditor.Utils;
 
 	/// <summary>

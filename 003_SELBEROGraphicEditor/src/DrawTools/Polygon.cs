@@ -640,6 +640,7 @@ namespace SELBERO.GraphicEditor.DrawTools
                 UnitPoint point = m_PointList[i];
                 point.X += offset.X;
                 point.Y += offset.Y;
+                m_PointList[i] = point;
             }
         }
 
