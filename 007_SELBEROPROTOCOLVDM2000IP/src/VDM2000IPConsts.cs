@@ -1,14 +1,8 @@
 namespace SELBERO.PROTOCOL.VDM2000IP
 {
-    using CWBase.BEV;
-    using SELBERO.BEV;
-    using SELBERO.BEV.DATACONNECTIONOBJECT;
     using SELBERO.PROTOCOL;
 
 
-    using Helper;
-    using Translator;
-    using CWBase;
     using System.IO.Ports;
     using System.Net.Sockets;
     using System.Runtime.InteropServices;

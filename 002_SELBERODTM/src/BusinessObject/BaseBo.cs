@@ -2,7 +2,6 @@ using SELBERO.DTM.BusinessObject;
 using SELBERO.DTM.Cmds;
 using CWBaseDefinitions;
 using CWGenericBase;
-using DtmGeneric;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -238,6 +237,14 @@ namespace SELBERO.DTM.BusinessObject
         }
 
         protected string DataPath
+        {
+            get { return m_DataPath; }
+        }
+
+        /// <summary>
+        /// The DTM data folder given to the constructor (DianavLoc reads its files from there).
+        /// </summary>
+        public string DtmDataPath
         {
             get { return m_DataPath; }
         }

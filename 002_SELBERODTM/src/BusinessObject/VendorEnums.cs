@@ -14,7 +14,9 @@ namespace SELBERO.DTM.BusinessObject
 		/// keep it unchanged if values are stored or compared.
 		/// </summary>
 		SlaveAddress,
-		FdtTagName
+		FdtTagName,
+		TAG = FdtTagName,			// name used by the device DTM
+		vtrgEXT_LOCAL = FdtTagName	// name used by the device DTM
 	}
 	
 	/// <summary>
@@ -29,6 +31,12 @@ namespace SELBERO.DTM.BusinessObject
 		ReadOnly,					// dialog opens in read-only mode
 		ReadWrite,					// dialog opens in read/write mode
 		ReadOnlyOffline,			// dialog opens in read-only mode only in offline mode, e.g for "Hart Revision". In online mode in read/write mode
-		ReadOnlyOnline				// dialog opens in read-only mode only in online mode e.g. for current value. In offline mode it opens in read-write mode
+		ReadOnlyOnline,				// dialog opens in read-only mode only in online mode e.g. for current value. In offline mode it opens in read-write mode
+		SUPERVISOR_ACCESS,			// commands for the supervisor; handled like read/write
+		// names used by the device DTM
+		READONLY = ReadOnly,
+		NORMAL = ReadWrite,
+		NONE = ReadWrite,
+		HANDLING_KEEP = ReadWrite
 	}
 }

@@ -3,7 +3,6 @@ using System.Xml;
 using System.Xml.XPath;
 using System.Collections;
 using CWBaseDefinitions;
-using CWGeneric2Definitions;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using SELBERO.DTM.BusinessObject;

@@ -10,6 +10,10 @@ namespace SELBERO.DTM.Printing
 		/// <summary>
 		/// Levels of the print tree: root menu, nested menus, then variables as leaves.
 		/// </summary>
-		RootMenu, Menu, Variable
+		RootMenu, Menu, Variable,
+		/// <summary>
+		/// A node without children, i.e. a variable.
+		/// </summary>
+		Leaf = Variable
 	}
 }
