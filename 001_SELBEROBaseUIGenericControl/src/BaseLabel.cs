@@ -17,7 +17,7 @@ namespace SELBERO.BaseUI.GenericControl
 	/// Supplement, hides itself on invalid values and can colour pending writes.
 	/// </summary>
 	[ComVisible(false)]
-	public class BaseLabel : System.Windows.Forms.Label, GenericControl.IBaseVariableManager, GenericControl.IBaseVariable
+	public class BaseLabel : System.Windows.Forms.Label, IBaseVariableManager, IBaseVariable
 	{
 		private string m_SDKVariable = "";
 		private System.ComponentModel.Container components;
@@ -146,11 +146,11 @@ namespace SELBERO.BaseUI.GenericControl
 		#endregion
 
 		#region private methods
-		void GenericControl.IBaseVariableManager.OnConnectionStatusChange(enumSDKConnectionState iStatus)
+		void IBaseVariableManager.OnConnectionStatusChange(enumSDKConnectionState iStatus)
 		{
 		}
 
-		void GenericControl.IBaseVariableManager.InitializeControl(CWGenericSDKModule.IXPComponentManager componentmanager, IBaseDisplayManager displaymanager)
+		void IBaseVariableManager.InitializeControl(CWGenericSDKModule.IXPComponentManager componentmanager, IBaseDisplayManager displaymanager)
 		{
 			int iObsId = 0;
 			this.m_ComponentManager = componentmanager;
@@ -232,8 +232,8 @@ namespace SELBERO.BaseUI.GenericControl
 			}
 		}
 
-		void GenericControl.IBaseVariableManager.Lock(){}
-		void GenericControl.IBaseVariableManager.Unlock(){}
+		void IBaseVariableManager.Lock(){}
+		void IBaseVariableManager.Unlock(){}
 
 		private delegate void DoOnUpdateDelegate(int iVariable, SDKTYPELIBLib.enumSDKStdAttributeObserver enObserver, object newValue);
 		private void DoOnUpdate(int iVariable, SDKTYPELIBLib.enumSDKStdAttributeObserver enObserver, object newValue)

@@ -16,7 +16,7 @@ namespace SELBERO.BaseUI.GenericControl
 	/// its first character.
 	/// </summary>
 	[ComVisible(false)]
-	public class BaseLogListBox : System.Windows.Forms.ListBox, GenericControl.IBaseVariableManager, GenericControl.IBaseVariable
+	public class BaseLogListBox : System.Windows.Forms.ListBox, IBaseVariableManager, IBaseVariable
 	{
 		private string m_SDKVariable = "";
 		private System.ComponentModel.Container components;
@@ -80,11 +80,11 @@ namespace SELBERO.BaseUI.GenericControl
 		#endregion
 
 		#region private methods
-		void GenericControl.IBaseVariableManager.OnConnectionStatusChange(enumSDKConnectionState iStatus)
+		void IBaseVariableManager.OnConnectionStatusChange(enumSDKConnectionState iStatus)
 		{
 		}
 
-		void GenericControl.IBaseVariableManager.InitializeControl(CWGenericSDKModule.IXPComponentManager componentmanager, IBaseDisplayManager displaymanager)
+		void IBaseVariableManager.InitializeControl(CWGenericSDKModule.IXPComponentManager componentmanager, IBaseDisplayManager displaymanager)
 		{
 			int iObsId = 0;
 			this.m_ComponentManager = componentmanager;
@@ -103,12 +103,12 @@ namespace SELBERO.BaseUI.GenericControl
 			}
 		}
 
-		void GenericControl.IBaseVariableManager.Lock()
+		void IBaseVariableManager.Lock()
 		{
 			this.Enabled = false;
 		}
 
-		void GenericControl.IBaseVariableManager.Unlock()
+		void IBaseVariableManager.Unlock()
 		{
 			this.Enabled = true;
 		}

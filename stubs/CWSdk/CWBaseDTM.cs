@@ -158,7 +158,7 @@ namespace CWGenericBase {
     }
     /// <summary>A new instance for a device type (one of GetInformation's; "" takes the first the business object knows).</summary>
     public bool InitNew(string deviceType) {
-      if (!CheckLicense(deviceType)) return false;
+      if (m_BOModule == null || !CheckLicense(deviceType)) return false;
       InitializeInstance(deviceType);
       return true;
     }
@@ -205,7 +205,7 @@ namespace CWGenericBase {
       XmlDocument doc = new XmlDocument();
       doc.LoadXml(xmlDocument);
       XmlElement data = doc.SelectSingleNode("//DtmPersistentData") as XmlElement;
-      if (data == null || !CheckLicense(data.GetAttribute("deviceType"))) return false;
+      if (data == null || m_BOModule == null || !CheckLicense(data.GetAttribute("deviceType"))) return false;
       InitializeInstance(data.GetAttribute("deviceType"));
       Hashtable values = new Hashtable();
       foreach (XmlElement v in data.SelectNodes("Variable")) values[v.GetAttribute("name")] = v.GetAttribute("value");
@@ -463,7 +463,7 @@ namespace CWGenericBase {
     public const string FdtNs = "x-schema:FDTDataTypesSchema.xml";
     public static string Write(string schema, Action<XmlWriter> body) {
       StringBuilder sb = new StringBuilder();
-      using (XmlWriter w = XmlWriter.Create(sb, new XmlWriterSettings { Indent = true })) {
+      using (XmlWriter w = XmlWriter.Create(sb, new XmlWriterSettings { Indent = true, OmitXmlDeclaration = true })) {
         w.WriteStartElement("FDT", "x-schema:" + schema);
         w.WriteAttributeString("xmlns", "fdt", null, FdtNs);
         body(w);

@@ -18,13 +18,13 @@ namespace CWGenericBase {
     private Dictionary<string, string> m_Labels;
     private Dictionary<string, List<KeyValuePair<int, string>>> m_Enums;
 
-    public PacResource(CWBaseDTM dtm = null) { m_Dtm = dtm; }
+    public PacResource(CWBaseDTM dtm) { m_Dtm = dtm; }
 
     public string GetResourceLabel(string entryname) { return GetResourceLabel("GLOBAL", entryname); }
 
     public string GetResourceLabel(string scope, string entryname) {
       string text;
-      return Loaded && Lookup(m_Labels, scope, entryname, out text) ? text : "";
+      return Lookup(Labels, scope, entryname, out text) ? text : "";
     }
 
     public string GetResourceEnumItem(string variablename, int value) {
@@ -45,7 +45,7 @@ namespace CWGenericBase {
 
     private List<KeyValuePair<int, string>> GetEnumItems(string scope, string variablename) {
       List<KeyValuePair<int, string>> items;
-      return Loaded && Lookup(m_Enums, scope, variablename, out items) ? items : new List<KeyValuePair<int, string>>();
+      return Lookup(Enums, scope, variablename, out items) ? items : new List<KeyValuePair<int, string>>();
     }
 
     private bool Lookup<T>(Dictionary<string, T> table, string scope, string name, out T result) {
@@ -54,13 +54,9 @@ namespace CWGenericBase {
       return table.TryGetValue((lang == "" ? "en" : lang) + key, out result) || table.TryGetValue("en" + key, out result);
     }
 
-    /// <summary>Reads the file at the first lookup; without a DTM or a readable file every text is "".</summary>
-    private bool Loaded {
-      get {
-        if (m_Labels == null && m_Dtm != null) Load();
-        return m_Labels != null;
-      }
-    }
+    // The file is read at the first lookup; without a readable file every text is "".
+    private Dictionary<string, string> Labels { get { if (m_Labels == null) Load(); return m_Labels; } }
+    private Dictionary<string, List<KeyValuePair<int, string>>> Enums { get { if (m_Labels == null) Load(); return m_Enums; } }
 
     private void Load() {
       Dictionary<string, string> labels = new Dictionary<string, string>();
@@ -101,7 +97,7 @@ namespace CWGenericBase {
     private readonly CWBaseDTM m_Dtm;
     private readonly Hashtable m_Components = new Hashtable();
 
-    public ComponentManager(CWBaseDTM dtm = null) { m_Dtm = dtm; }
+    public ComponentManager(CWBaseDTM dtm) { m_Dtm = dtm; }
 
     public void AddComponent(string name, object component) {
       XPCustomManager manager = component as XPCustomManager;

@@ -51,15 +51,15 @@ namespace XPComponent.CustomSDK1Manager {
     }
 
     /// <summary>
-    /// Writes a value the user entered through the business object's WriteGUIValue. A string is first
-    /// converted to the type of the variable's current value; false when the variable is unknown, the
-    /// text does not convert, or the business object refuses the value.
+    /// Writes a value the user entered through the business object's WriteGUIValue, converted first to
+    /// the type of the variable's current value (text to number, decimal to int, ...); false when the
+    /// variable is unknown, the value does not convert, or the business object refuses it.
     /// </summary>
     public bool WriteGUIValue(string variableName, object value) {
       CWGenericDataType item = Find(variableName);
       if (item == null) return false;
       object current = item.Value;
-      if (value is string && current != null && !(current is string)) {
+      if (value != null && current != null && value.GetType() != current.GetType()) {
         try {
           value = Convert.ChangeType(value, current.GetType(), CultureInfo.CurrentCulture);
         }

@@ -478,6 +478,10 @@ namespace SELBERO.PF.BaseUi.UI.Container {
 			ctrlTreeControl.SetChangeSign(displayname, changeflag);
 		}
 
+		public void AddTreeItem(string variablename) {
+			AddTreeItem(variablename, 0);
+		}
+
 		public void AddTreeItem(string variablename, int nodelevel) {
 			AddTreeItem(variablename, nodelevel, variablename);
 		}

@@ -10,7 +10,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
 {
     public class ctrlLED : UserControl, IBaseVariableManager, CWGenericSDKModule.IXPObserverCallback, IBaseVariable
     {
-        Container components;
+        System.ComponentModel.Container components;
         Color m_Color = Color.FromArgb(200, 200, 200);
         Color m_CenterColor = Color.FromArgb(160, 160, 160);
         Color m_CurrentColor = Color.FromArgb(200, 200, 200);
