@@ -8,8 +8,9 @@ using CWGenericSDKModule;
 namespace SELBERO.BaseUI.GenericControl
 {
 	/// <summary>
-	/// Button bound to one SDK variable: its text is the wording of the variable, and with UseHandling a
-	/// click writes 1 to the variable, which starts the command the business object attaches to it.
+	/// Button bound to one SDK variable: its text is the wording of the variable, and a click writes 1 to
+	/// the variable, which starts the command the business object attaches to it. UseHandling false keeps
+	/// its enabled state to the display's code instead of the variable's handling.
 	/// </summary>
 	[ComVisible(false)]
 	public class BaseButton : System.Windows.Forms.Button, IBaseVariableManager, IBaseVariable, IBaseBoundControl
@@ -56,7 +57,7 @@ namespace SELBERO.BaseUI.GenericControl
 		protected override void OnClick(EventArgs e)
 		{
 			base.OnClick(e);
-			if (UseHandling && VariableName != "")
+			if (VariableName != "")
 				m_Binding.WriteTo(VariableName, 1);
 		}
 

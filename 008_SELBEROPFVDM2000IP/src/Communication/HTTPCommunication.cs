@@ -2,10 +2,9 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using CWGenericBase;
-using CWBaseSDKControl;
-using PFUCBaseUi;
 using SELBERO.DTM.General;
 using SELBERO.PF.VDM2000IP.Dtm;
+using SELBERO.PF.VDM2000IP.General;
 using CWBaseDefinitions;
 using SELBERO.PROTOCOL.VDM2000IP.Communication;
 using SELBERO.PROTOCOL.VDM2000IP.Cmds;
@@ -188,7 +187,7 @@ namespace SELBERO.PF.VDM2000IP.Communication
                 }
                 if (vmajor == "" && vminor == "")
                 {
-                  str = HttpRead(m_HttpAddress, "/cmd/get_protocol_info", null, "", null, m_CommMode, m_AutoSerial, m_AutoCmd);
+                  str = HttpRead(m_HttpAddress, "cmd/get_protocol_info", null, "", null, m_CommMode, m_AutoSerial, m_AutoCmd);
                   if (str == "")
                   {
                     err = "Communication timeout";
@@ -235,7 +234,7 @@ namespace SELBERO.PF.VDM2000IP.Communication
               }
               if (err != "")
               {
-                string message = ((DtmBo)m_Comm.BOModule).GetLangStringMsg("MsgConnectError", err);
+                string message = ((DtmBo)m_Comm.BOModule).GetLangStringMsg(GeneralConsts.CMSG_CONNECTERROR, err);
                 m_Comm.DTMModule.Events.OnErrorMessage(message);
               }
             }

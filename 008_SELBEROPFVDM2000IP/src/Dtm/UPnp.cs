@@ -61,13 +61,13 @@ namespace SELBERO.PF.VDM2000IP.Dtm
                                                              "MAN: \"ssdp:discover\"\r\n" +
                                                              "MX: " + CUPNP_TIMEOUT.ToString() + "\r\n" +
                                                              "\r\n");
-            // Initialize UPnP message endpoint
-            IPEndPoint multiEP = new IPEndPoint(IPAddress.Parse("239.255.255.250"), 1900);
+            // Initialize UPnP message endpoint (the target address is a setting beside UPnpLocalPort)
+            IPEndPoint multiEP = new IPEndPoint(IPAddress.Parse(ToolFunctions.GetRegValue(Microsoft.Win32.Registry.CurrentUser, "SOFTWARE\\DORDEVEL+QUADALIO\\DTMS\\PFVDM2000Dtm", "UPnpTargetAddress", "239.255.255.250")), 1900);
             // Initialize answer endpoint
             EndPoint receiveEP = new IPEndPoint(IPAddress.Any, 0);
             // new buffer for channel answer
             byte[] rec = new Byte[4096];
-            MulticastOption multOptions = new MulticastOption(IPAddress.Parse("239.255.255.250"), IPAddress.Any);
+            MulticastOption multOptions = new MulticastOption(multiEP.Address, IPAddress.Any);
 
             // wait for max 2 seconds
             PerformanceTime SendStamp = new PerformanceTime();
@@ -87,7 +87,9 @@ namespace SELBERO.PF.VDM2000IP.Dtm
                         timedOut.Bind(new IPEndPoint(IPAddress.Any, iLocalPort + index));
                     else
                         timedOut.Bind(new IPEndPoint(IPAddress.Any, 0));
-                    timedOut.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.AddMembership, multOptions);
+                    // Only a multicast target has a group to join (a unicast target is searched directly).
+                    if (multiEP.Address.GetAddressBytes()[0] >= 224)
+                        timedOut.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.AddMembership, multOptions);
                     // TTL 1 keeps the search on the local subnet.
                     timedOut.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.MulticastTimeToLive, 1);
                     timedOut.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, 2000);
