@@ -2,7 +2,6 @@ using SELBERO.DTM.Cmds;
 using SELBERO.DTM.BusinessObject;
 using CWBaseDefinitions;
 using CWGenericBase;
-using CWIPSDKHTTP;
 using System.Collections;
 using SELBERO.DTM.General;
 using System.Runtime.InteropServices;
@@ -61,7 +60,7 @@ namespace SELBERO.PF.VDM2000.Cmds
 				gobject = GetObject(CVARIQ1MODE);
 				if (gobject != null)
 				{
-					int nIQ1_MODE = this.GetEnumId(GetCmdItem(responseparams, "iq1_mode", "disabled"), "iq_mode");
+					int nIQ1_MODE = this.GetEnumId("iq_mode", GetCmdItem(responseparams, "iq1_mode", "disabled"));
 					// Any id other than 0 and 1 is stored as 2. For example, output_n_switching
 					// (4) ends up as 2, the same as push-pull.
 					switch (nIQ1_MODE)
@@ -83,7 +82,7 @@ namespace SELBERO.PF.VDM2000.Cmds
 				gobject = GetObject(CVARIQ2MODE);
 				if (gobject != null)
 				{
-					int nIQ2_MODE = this.GetEnumId(GetCmdItem(responseparams, "iq2_mode", "disabled"), "iq_mode");
+					int nIQ2_MODE = this.GetEnumId("iq_mode", GetCmdItem(responseparams, "iq2_mode", "disabled"));
 					switch (nIQ2_MODE)
 					{
 						case 0:		//disabled
@@ -103,7 +102,7 @@ namespace SELBERO.PF.VDM2000.Cmds
 				gobject = GetObject(CVARIQ3MODE);
 				if (gobject != null)
 				{
-					int nIQ3_MODE = this.GetEnumId(GetCmdItem(responseparams, "iq3_mode", "disabled"), "iq_mode");
+					int nIQ3_MODE = this.GetEnumId("iq_mode", GetCmdItem(responseparams, "iq3_mode", "disabled"));
 					switch (nIQ3_MODE)
 					{
 						case 0:		//disabled
@@ -123,7 +122,7 @@ namespace SELBERO.PF.VDM2000.Cmds
 				gobject = GetObject(CVARIQ4MODE);
 				if (gobject != null)
 				{
-					int nIQ4_MODE = this.GetEnumId(GetCmdItem(responseparams, "iq4_mode", "disabled"), "iq_mode");
+					int nIQ4_MODE = this.GetEnumId("iq_mode", GetCmdItem(responseparams, "iq4_mode", "disabled"));
 					switch (nIQ4_MODE)
 					{
 						case 0:		//disabled

@@ -2,7 +2,6 @@ using SELBERO.DTM.Cmds;
 using SELBERO.DTM.BusinessObject;
 using CWBaseDefinitions;
 using CWGenericBase;
-using CWIPSDKHTTP;
 using SELBERO.DTM.General;
 using System.Runtime.InteropServices;
 

@@ -10,7 +10,6 @@ using Microsoft.Win32;
 using SELBERO.DTM.BusinessObject;
 using SELBERO.DTM.Cmds;
 using SELBERO.DTM.DeviceDescription;
-using SELBERO.PF.VDM2000;
 using SELBERO.PF.VDM2000.Cmds;
 using SELBERO.PF.VDM2000.DeviceDescription;
 using SELBERO.DTM.General;
@@ -95,7 +94,7 @@ namespace SELBERO.PF.VDM2000.Dtm
 		/// </summary>
 		private void UpdateInputSignalValues()
 		{
-			// The ids are the values stored in VarChannelLogOperationInput*; their defaults of 16
+			// The ids are the values stored in VarInputSignal*; their defaults of 16
 			// to 19 select I/Q1 to I/Q4. A translated text must keep the same ids and
 			// placeholders, or stored inputs show the wrong names.
 			string enumitems = GetLangString(VAR.LabelComboListInputSignal.ToString(), "0=None|48=Field 1: %F1%|49=Field 2: %F2%|50=Field 3: %F3%|51=Field 4: %F4%|16=I/Q1: %Q1%|17=I/Q2: %Q2%|18=I/Q3: %Q3%|19=I/Q4: %Q4%|1=System Error Flag");
@@ -107,7 +106,7 @@ namespace SELBERO.PF.VDM2000.Dtm
 			enumitems = enumitems.Replace("%F2%", GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldName2).String);
 			enumitems = enumitems.Replace("%F3%", GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldName3).String);
 			enumitems = enumitems.Replace("%F4%", GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldName4).String);
-			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignals).Value = enumitems;
+			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarComboListInputSignal).Value = enumitems;
 		}
 
 		/// <summary>
@@ -116,7 +115,7 @@ namespace SELBERO.PF.VDM2000.Dtm
 		/// </summary>
 		private void UpdateDisplayModeValues()
 		{
-			string hmi_items = GetObject(CWBaseDefinitions.DATASET.DEVICE, (int)VAR.ParameterList).String;
+			string hmi_items = GetObject(CWBaseDefinitions.DATASET.DEVICE, (int)VAR.VarParameterList).String;
 			string except = "";
 			string enumitems = "";
 			// An empty parameter list means the device has not been read yet, so no mode gets the
@@ -138,7 +137,52 @@ namespace SELBERO.PF.VDM2000.Dtm
 					}
 				}
 			}
-			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarDisplayModeEnumItems).Value = enumitems;
+			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarComboListDisplayMode).Value = enumitems;
+		}
+
+		/// <summary>
+		/// Builds the scan resolution list as "id=text|id=text" from the localized items, keeping
+		/// only the ids the device family allows, in the order the language resource lists them.
+		/// Devices with family "3" (VarDeviceHD) get the shorter list, which starts at 8400. A
+		/// reported protocol version below 1.02 marks 1680, 2100 and 2800 with "(N/A)".
+		/// </summary>
+		private void UpdateScanResolutionValues()
+		{
+			bool isHD = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarDeviceHD).Int == 1;
+			string widthError = "";
+			string enumitems = "";
+			List<int> allowed = null;
+			float version = GetObject(CWBaseDefinitions.DATASET.DEVICE, (int)VAR.VarProtocolVersionNum).Float;
+			// A version of 0 is the value before the device has reported one, so nothing is marked.
+			if (version > 0 && version < 1.02f)
+			{
+				widthError = "(N/A)";
+			}
+			if (isHD)
+			{
+				allowed = new List<int>(new int[] { 8400, 7200, 6300, 5600, 5040, 4200, 3600, 2800, 2400, 2100, 1800, 1680, 1440, 1200, 900, 800, 720, 600, 480, 450, 400, 360, 240, 180, 144, 120, 90, 72 });
+			}
+			else
+			{
+				allowed = new List<int>(new int[] { 25200, 16800, 12600, 10080, 8400, 7200, 6300, 5600, 5040, 4200, 3600, 2800, 2400, 2100, 1800, 1680, 1440, 1200, 900, 800, 720, 600, 480, 450, 400, 360, 240, 180, 144, 120, 90, 72 });
+			}
+			List<SELBERO.DTM.Language.DianavLocEnumItem> items = DianavLoc.GetEnumItems(VAR.VarScanResolution.ToString(), "GLOBAL");
+			foreach (SELBERO.DTM.Language.DianavLocEnumItem item in items)
+			{
+				if (allowed.Contains(item.Id))
+				{
+					enumitems += (enumitems == "" ? "" : "|") + item.Id + "=" + item.Text;
+					// The ids 1680, 2100 and 2800 are also checked in PrepareDownload and
+					// ScanResolution_Changed. All three places must list the same values.
+					if ((widthError != "") && ((item.Id == 1680) || (item.Id == 2100) || (item.Id == 2800)))
+					{
+						enumitems += " " + widthError;
+					}
+				}
+			}
+			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarComboListScanResolution).Value = enumitems;
+			// Keeps the warning in step with a newly reported version.
+			ScanResolution_Changed(null);
 		}
 
 		/// <summary>
@@ -165,7 +209,7 @@ namespace SELBERO.PF.VDM2000.Dtm
 				return;
 			}
 			// Stored in the same string form as the default given in OnInitializeDataset.
-			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarDisplayBitmap).Value = VDM2000IPCmdHMIDisplaySetup.GetBitmap(bitmap);
+			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarStaticLogo).Value = VDM2000IPCmdHMIDisplaySetup.GetBitmap(bitmap);
 		}
 
 		#endregion private methods
@@ -188,7 +232,7 @@ namespace SELBERO.PF.VDM2000.Dtm
 					int displaymode = obj.Int;
 					if ((displaymode == (int)HMI_Display_Mode.off_standby) || (displaymode == (int)HMI_Display_Mode.output_state) || (displaymode == (int)HMI_Display_Mode.measurement_results))
 					{
-						string hmi_items = GetObject(CWBaseDefinitions.DATASET.DEVICE, (int)VAR.ParameterList).String;
+						string hmi_items = GetObject(CWBaseDefinitions.DATASET.DEVICE, (int)VAR.VarParameterList).String;
 						if (!hmi_items.Contains("hmi_static_text_1"))
 						{
 							string msg = GetLangString(VAR.MsgDisplayModeNotSupported.ToString(), "The connected device does not support the selected HMI display mode '%s'. Do you want to continue (using a default value)?");
@@ -198,6 +242,19 @@ namespace SELBERO.PF.VDM2000.Dtm
 							result = (DTMModule.Dialog.FdtMessageBox(msg, CWBaseDefinitions.MSGBOXTYPE.MSGBOXWARN, CWBaseDefinitions.MSGBOXBTNGROUP.MSGBOXYESNO, CWBaseDefinitions.MSGBOXBTN.MSGBOXYES) == CWBaseDefinitions.MSGBOXBTN.MSGBOXYES);
 						}
 					}
+				}
+			}
+			if (result)
+			{
+				// Resolutions are checked only when the device reported a version between 0 and
+				// 1.02. The question text says the device then uses the next smaller value.
+				float version = GetObject(CWBaseDefinitions.DATASET.DEVICE, (int)VAR.VarProtocolVersionNum).Float;
+				int resolution = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarScanResolution).Int;
+				if ((version > 0) && (version < 1.02f) && ((resolution == 1680) || (resolution == 2100) || (resolution == 2800)))
+				{
+					string msg = GetLangString(VAR.MsgScanResolutionNotSupported.ToString(), "The connected device does not support the selected Samples / Angular resolution '%s'. Do you want to continue (using the next smallest value)?");
+					msg = msg.Replace("%s", DTMModule.Resource.GetResourceEnumItem(VAR.VarScanResolution.ToString(), resolution));
+					result = (DTMModule.Dialog.FdtMessageBox(msg, CWBaseDefinitions.MSGBOXTYPE.MSGBOXWARN, CWBaseDefinitions.MSGBOXBTNGROUP.MSGBOXYESNO, CWBaseDefinitions.MSGBOXBTN.MSGBOXYES) == CWBaseDefinitions.MSGBOXBTN.MSGBOXYES);
 				}
 			}
 			return result;
@@ -236,13 +293,13 @@ namespace SELBERO.PF.VDM2000.Dtm
 					ToolFunctions.SetRegValue(Registry.CurrentUser, REG_KEY_PATH, ((VAR)id).ToString(), Convert.ToInt32(obj.Value));
 				}
 			}
-			obj = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarSyncSettings);
+			obj = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarEditorSyncSettings);
 			ToolFunctions.SetRegValue(Registry.CurrentUser, REG_KEY_PATH, obj.Name, Convert.ToInt32(obj.Value));
 			obj = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarShowLegendLiveView);
 			ToolFunctions.SetRegValue(Registry.CurrentUser, REG_KEY_PATH, obj.Name, Convert.ToInt32(obj.Value));
 			obj = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarShowLegend);
 			ToolFunctions.SetRegValue(Registry.CurrentUser, REG_KEY_PATH, obj.Name, Convert.ToInt32(obj.Value));
-			obj = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarStartCyclicScan);
+			obj = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.ActionResetToDefault);
 			// Writing 1 and then 0 puts the value through a change while leaving it at 0.
 			obj.Value = 1;
 			obj.Value = 0;
@@ -299,24 +356,25 @@ namespace SELBERO.PF.VDM2000.Dtm
 						}
 					}
 				}
-				AddObjectInt((int)VAR.LabelTypeIPAddress, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.LabelTypeMacAddress, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
-				SetValidationVariables((int)VAR.LabelTypeIPAddress, (int)VAR.LabelTypeMacAddress);
+				AddObjectInt((int)VAR.VarValidateVariable, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarLastValidationFailVariable, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				SetValidationVariables((int)VAR.VarValidateVariable, (int)VAR.VarLastValidationFailVariable);
 				// Device Info
+				AddObjectInt((int)VAR.VarDeviceName, devdesc.DeviceName, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.VarDeviceProductName, devdesc.DeviceName, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, false);
 				AddObjectInt((int)VAR.VarDevicePicture, devdesc.DevicePicture, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.VarZoomFactorEnabled, isDFS ? 1 : 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.VarZoomFactorMax, VDM2000DevDesc.MaxZoomLevel, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.VarZoomFactorMin, VDM2000DevDesc.MinZoomLevel, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.VarZoomFactorDef, VDM2000DevDesc.DefaultZoomLevel, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.VarStartCyclicScan, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.ParameterList, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, ParameterList_Changed, enumReadOnlyHandling.NORMAL, false, false, "");
-				AddObjectInt((int)VAR.VarStartDownload, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.SUPERVISOR_ACCESS, true, false, null);
-				AddObjectInt((int)VAR.VarStartUpload, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.SUPERVISOR_ACCESS, true, false, null);
-				AddObjectInt((int)VAR.VarResetDtmToDefaults, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.NORMAL, true, false, null);
+				AddObjectInt((int)VAR.VarDeviceHD, isDFS ? 1 : 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarMaxZoomLevel, VDM2000DevDesc.MaxZoomLevel, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarMinZoomLevel, VDM2000DevDesc.MinZoomLevel, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarDefaultZoomLevel, VDM2000DevDesc.DefaultZoomLevel, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.ActionResetToDefault, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarParameterList, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, ParameterList_Changed, enumReadOnlyHandling.NORMAL, false, false, "");
+				AddObjectInt((int)VAR.ButtonDownload, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.SUPERVISOR_ACCESS, true, false, null);
+				AddObjectInt((int)VAR.ButtonUpload, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.SUPERVISOR_ACCESS, true, false, null);
+				AddObjectInt((int)VAR.ButtonDefault, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.NORMAL, true, false, null);
 				AddObjectInt((int)VAR.VarScanDirection, 1, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, enumReadOnlyHandling.NORMAL, true, false, null);
-				AddObjectInt((int)VAR.VarAdapterFW, "1.2.2.1", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.VarAdapterFWDate, DtmConsts.CDEV_DATE.ToShortDateString(), "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarDtmVersion, "1.2.2.1", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarDtmBuildDate, DtmConsts.CDEV_DATE.ToShortDateString(), "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.LabelTempInfoUnit, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				// Sensor objects
 				AddObjectInt((int)VAR.VarDeviceManufacturer, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, false, false, "-/-");
@@ -329,8 +387,8 @@ namespace SELBERO.PF.VDM2000.Dtm
 				AddObjectInt((int)VAR.VarUserNotes, "", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.LabelDownLoadStartedVerification, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				// IP-Setting
+				AddObjectInt((int)VAR.VarIPDownload, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarIPMode, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarIPEncoding, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				// Text form rebuilt from the four persistent octets by IPAddress_Changed. It is
 				// not persistent because it is derived; the subnet mask and gateway below work the
 				// same way.
@@ -353,33 +411,39 @@ namespace SELBERO.PF.VDM2000.Dtm
 				// "-/-" stays until the first read.
 				AddObjectInt((int)VAR.VarIPModeCurrent, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, 0);
 				AddObjectInt((int)VAR.VarIPAddressCurrent, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
-				AddObjectInt((int)VAR.VarIPAddress1Current, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
-				AddObjectInt((int)VAR.VarIPAddress2Current, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
-				AddObjectInt((int)VAR.VarIPAddress3Current, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
-				AddObjectInt((int)VAR.VarIPAddress4Current, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
+				AddObjectInt((int)VAR.VarIPAddressCurrent1, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
+				AddObjectInt((int)VAR.VarIPAddressCurrent2, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
+				AddObjectInt((int)VAR.VarIPAddressCurrent3, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
+				AddObjectInt((int)VAR.VarIPAddressCurrent4, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
 				AddObjectInt((int)VAR.VarIPSubnetMaskCurrent, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
-				AddObjectInt((int)VAR.VarIPSubnetMask1Current, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
-				AddObjectInt((int)VAR.VarIPSubnetMask2Current, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
-				AddObjectInt((int)VAR.VarIPSubnetMask3Current, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
-				AddObjectInt((int)VAR.VarIPSubnetMask4Current, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
+				AddObjectInt((int)VAR.VarIPSubnetMaskCurrent1, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
+				AddObjectInt((int)VAR.VarIPSubnetMaskCurrent2, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
+				AddObjectInt((int)VAR.VarIPSubnetMaskCurrent3, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
+				AddObjectInt((int)VAR.VarIPSubnetMaskCurrent4, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
 				AddObjectInt((int)VAR.VarIPGatewayCurrent, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
-				AddObjectInt((int)VAR.VarIPGateway1Current, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
-				AddObjectInt((int)VAR.VarIPGateway2Current, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
-				AddObjectInt((int)VAR.VarIPGateway3Current, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
-				AddObjectInt((int)VAR.VarIPGateway4Current, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
-				AddObjectInt((int)VAR.VarRebootDevice, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.SUPERVISOR_ACCESS, false);
+				AddObjectInt((int)VAR.VarIPGatewayCurrent1, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
+				AddObjectInt((int)VAR.VarIPGatewayCurrent2, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
+				AddObjectInt((int)VAR.VarIPGatewayCurrent3, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
+				AddObjectInt((int)VAR.VarIPGatewayCurrent4, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, true, false, "-/-");
+				AddObjectInt((int)VAR.ButtonRebootDevice, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.SUPERVISOR_ACCESS, false);
 				AddObjectInt((int)VAR.VarOriginalIPAddress, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				// Scan-Setting
 				AddObjectInt((int)VAR.VarScanFrequencyResolution, 1, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarFilterType, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarComboListScanResolution, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarScanResolutionFeatureNotSupported, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				// The default 25200 is only in the list used for devices without family "3".
+				AddObjectInt((int)VAR.VarScanResolution, 25200, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, ScanResolution_Changed, true);
+				AddObjectInt((int)VAR.VarScanFrequencyMeasuredValue, "-/-", "Hz", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, false, false, "-/-");
+				AddObjectInt((int)VAR.VarScanFrequencySetValue, 50, "Hz", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				// Detection Field Setup
 				AddObjectInt((int)VAR.LabelFieldNameLabel, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.LabelFieldName2Label, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.LabelFieldName3Label, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.LabelFieldName4Label, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.VarNumberOfFields, 1, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarFieldSelected, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarFieldsEnabled, "", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarSelectedDetectionField, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarSelectedDetectionFieldValues, "", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarFieldName1, "", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, SelectedDetectionFieldValues_Changed, true);
 				AddObjectInt((int)VAR.VarFieldName2, "", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, SelectedDetectionFieldValues_Changed, true);
 				AddObjectInt((int)VAR.VarFieldName3, "", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, SelectedDetectionFieldValues_Changed, true);
@@ -388,15 +452,15 @@ namespace SELBERO.PF.VDM2000.Dtm
 				AddObjectInt((int)VAR.VarFieldData2, "", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, enumReadOnlyHandling.NORMAL, true, true, "");
 				AddObjectInt((int)VAR.VarFieldData3, "", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, enumReadOnlyHandling.NORMAL, true, true, "");
 				AddObjectInt((int)VAR.VarFieldData4, "", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, enumReadOnlyHandling.NORMAL, true, true, "");
-				AddObjectInt((int)VAR.VarFieldPointCount1, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarFieldPointCount2, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarFieldPointCount3, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarFieldPointCount4, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarFieldDataNumPoints1, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarFieldDataNumPoints2, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarFieldDataNumPoints3, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarFieldDataNumPoints4, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				// "empty" matches the info text WriteGUIValue sets for a field without points.
-				AddObjectInt((int)VAR.VarFieldPointInfo1, "empty", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarFieldPointInfo2, "empty", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarFieldPointInfo3, "empty", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarFieldPointInfo4, "empty", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarFieldDataNumPointsDisplay1, "empty", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarFieldDataNumPointsDisplay2, "empty", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarFieldDataNumPointsDisplay3, "empty", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarFieldDataNumPointsDisplay4, "empty", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarFieldColor1, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarFieldColor2, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarFieldColor3, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
@@ -445,8 +509,8 @@ namespace SELBERO.PF.VDM2000.Dtm
 				AddObjectInt((int)VAR.VarChannelNumOfSignals2Label, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.VarChannelNumOfSignals3Label, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.VarChannelNumOfSignals4Label, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.VarChannelSelected, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelsEnabled, "", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarSelectedChannel, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarSelectedChannelValues, "", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarChannelUserTag1, "", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, SelectedChannelValues_Changed, true);
 				AddObjectInt((int)VAR.VarChannelUserTag2, "", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, SelectedChannelValues_Changed, true);
 				AddObjectInt((int)VAR.VarChannelUserTag3, "", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, SelectedChannelValues_Changed, true);
@@ -471,84 +535,102 @@ namespace SELBERO.PF.VDM2000.Dtm
 				AddObjectInt((int)VAR.VarChannelOutputFunctionality2, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarChannelOutputFunctionality3, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarChannelOutputFunctionality4, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarInputSignals, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarComboListInputSignal, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.VarPrintLogOperation1, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.VarPrintLogOperation2, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.VarPrintLogOperation3, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.VarPrintLogOperation4, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				// Defaults 16 to 19 are I/Q1 to I/Q4 in the list built by UpdateInputSignalValues.
 				// The same defaults repeat for every channel.
-				AddObjectInt((int)VAR.VarChannelLogOperationInput11, 16, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInput12, 17, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInput13, 18, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInput14, 19, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInputInvert11, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInputInvert12, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInputInvert13, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInputInvert14, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInput21, 16, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInput22, 17, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInput23, 18, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInput24, 19, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInputInvert21, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInputInvert22, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInputInvert23, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInputInvert24, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInput31, 16, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInput32, 17, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInput33, 18, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInput34, 19, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInputInvert31, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInputInvert32, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInputInvert33, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInputInvert34, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInput41, 16, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInput42, 17, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInput43, 18, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInput44, 19, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInputInvert41, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInputInvert42, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInputInvert43, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperationInputInvert44, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputSignal1_1, 16, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputSignal2_1, 17, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputSignal3_1, 18, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputSignal4_1, 19, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputInvert1_1, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputInvert2_1, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputInvert3_1, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputInvert4_1, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputSignal1_2, 16, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputSignal2_2, 17, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputSignal3_2, 18, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputSignal4_2, 19, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputInvert1_2, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputInvert2_2, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputInvert3_2, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputInvert4_2, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputSignal1_3, 16, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputSignal2_3, 17, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputSignal3_3, 18, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputSignal4_3, 19, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputInvert1_3, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputInvert2_3, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputInvert3_3, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputInvert4_3, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputSignal1_4, 16, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputSignal2_4, 17, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputSignal3_4, 18, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputSignal4_4, 19, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputInvert1_4, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputInvert2_4, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputInvert3_4, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputInvert4_4, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				// Three operators per channel join four inputs: operator 1 joins inputs 1 and 2,
 				// operator 2 joins inputs 3 and 4, and operator 3 joins the two pairs (see
 				// LogOperation_PreparePrint).
-				AddObjectInt((int)VAR.VarChannelLogOperation11, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperation12, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperation13, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperation21, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperation22, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperation23, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperation31, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperation32, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperation33, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperation41, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperation42, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarChannelLogOperation43, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputLogOp12_1, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputLogOp34_1, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputLogOp1234_1, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputLogOp12_2, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputLogOp34_2, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputLogOp1234_2, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputLogOp12_3, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputLogOp34_3, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputLogOp1234_3, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputLogOp12_4, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputLogOp34_4, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarInputLogOp1234_4, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				// ScanSetting
 				AddObjectInt((int)VAR.VarScanDataInfo, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.VarScanData, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarRawScanData, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				// The refresh rate default comes from the registry, with 50 as the fallback.
 				AddObjectInt((int)VAR.VarRefreshRate, ToolFunctions.GetRegValue(Registry.CurrentUser, REG_KEY_PATH, VAR.VarRefreshRate.ToString(), 50), "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.VarDataStreaming, 1, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.NORMAL, false);
-				AddObjectInt((int)VAR.VarRootXLiveView, -999, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarZoomLiveView, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarRotationLiveView, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarRootYLiveView, -999, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarCyclicReadScanData, 1, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.NORMAL, false);
+				AddObjectInt((int)VAR.VarCenterOffsetX, -999, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarZoomFactor, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarRotationAngle, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarCenterOffsetY, -999, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarScanAveraging, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, ScanAveraging_Changed, true);
-				AddObjectInt((int)VAR.VarScanAveragingCountSDiv, 2, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarScanAveragingMode, 2, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarScanPointDecimation, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, ScanPointDecimation_Changed, true);
-				AddObjectInt((int)VAR.VarScanPointDecimationCountSDiv, 2, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarScanPointDecimationMode, 2, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				// Display settings of the scan data view and of the outline editor, each page with its
+				// own set.
+				AddObjectInt((int)VAR.VarCartesianCoordinates, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarPolarCoordinates, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarRotateCoordinateSystem, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarPointDrawMode, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarShowInvalidScanPoints, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarShowReflector, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarShowEchoScale, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarEditorCartesianCoordinates, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarEditorPolarCoordinates, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarEditorRotateCoordinateSystem, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarEditorPointDrawMode, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarEditorShowInvalidScanPoints, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarEditorShowReflector, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarEditorShowEchoScale, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarEditorRayToCursor, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarSnapValue, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
 				// Registry Value
 				m_RegistryVariableList = new List<int>();
 				// Not persistent, because OnInitializeFinished sets it from the registry.
-				// VarSyncSettingsLiveView is overwritten there from this value.
-				AddObjectInt((int)VAR.VarSyncSettings, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.VarSyncSettingsLiveView, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.VarRootX, -999, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarZoom, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarRotation, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarRootY, -999, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				// VarSyncSettings is overwritten there from this value.
+				AddObjectInt((int)VAR.VarEditorSyncSettings, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarSyncSettings, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarEditorCenterOffsetX, -999, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarEditorZoomFactor, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarEditorRotationAngle, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarEditorCenterOffsetY, -999, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarShowGrid, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarUserLevel, 1, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarDisplayAdvancedMode, 1, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
@@ -557,7 +639,7 @@ namespace SELBERO.PF.VDM2000.Dtm
 				AddObjectInt((int)VAR.VarFieldsMinDistanceMetricPrefix, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarFieldsMinDistanceMetricUnit, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarShowLegend, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				m_RegistryVariableList.Add((int)VAR.VarSyncSettings);
+				m_RegistryVariableList.Add((int)VAR.VarEditorSyncSettings);
 				m_RegistryVariableList.Add((int)VAR.VarShowGrid);
 				m_RegistryVariableList.Add((int)VAR.VarUserLevel);
 				m_RegistryVariableList.Add((int)VAR.VarDisplayAdvancedMode);
@@ -576,10 +658,10 @@ namespace SELBERO.PF.VDM2000.Dtm
 				m_EditorVariableList.Add((int)VAR.VarFieldsMinDistance);
 				m_EditorVariableList.Add((int)VAR.VarFieldsMinDistanceMetricUnit);
 				m_EditorVariableList.Add((int)VAR.VarFieldsMinDistanceMetricPrefix);
-				m_EditorVariableList.Add((int)VAR.VarRootX);
-				m_EditorVariableList.Add((int)VAR.VarZoom);
-				m_EditorVariableList.Add((int)VAR.VarRotation);
-				m_EditorVariableList.Add((int)VAR.VarRootY);
+				m_EditorVariableList.Add((int)VAR.VarEditorCenterOffsetX);
+				m_EditorVariableList.Add((int)VAR.VarEditorZoomFactor);
+				m_EditorVariableList.Add((int)VAR.VarEditorRotationAngle);
+				m_EditorVariableList.Add((int)VAR.VarEditorCenterOffsetY);
 				// LiveView settings
 				AddObjectInt((int)VAR.VarShowGridLiveView, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarUserLevelLiveView, 1, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
@@ -604,10 +686,10 @@ namespace SELBERO.PF.VDM2000.Dtm
 				m_LiveViewVariableList.Add((int)VAR.VarFieldsMinDistanceLiveView);
 				m_LiveViewVariableList.Add((int)VAR.VarFieldsMinDistanceMetricUnitLiveView);
 				m_LiveViewVariableList.Add((int)VAR.VarFieldsMinDistanceMetricPrefixLiveView);
-				m_LiveViewVariableList.Add((int)VAR.VarRootXLiveView);
-				m_LiveViewVariableList.Add((int)VAR.VarZoomLiveView);
-				m_LiveViewVariableList.Add((int)VAR.VarRotationLiveView);
-				m_LiveViewVariableList.Add((int)VAR.VarRootYLiveView);
+				m_LiveViewVariableList.Add((int)VAR.VarCenterOffsetX);
+				m_LiveViewVariableList.Add((int)VAR.VarZoomFactor);
+				m_LiveViewVariableList.Add((int)VAR.VarRotationAngle);
+				m_LiveViewVariableList.Add((int)VAR.VarCenterOffsetY);
 				m_LiveViewMergeVariable = new Dictionary<int, int>();
 				// The two lists are paired by index, so position i in the live view list must be
 				// the counterpart of position i in the editor list; both hold 11 entries now. Each
@@ -626,10 +708,10 @@ namespace SELBERO.PF.VDM2000.Dtm
 				m_RegistryVariableList.Add((int)VAR.VarShowLegendLiveView);
 				// HMI-Setting
 				AddObjectInt((int)VAR.VarHMIDisplayImages, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.VarParameterLockNotSupported, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.NORMAL, false, false, 0);
-				AddObjectInt((int)VAR.VarStaticTextNotSupported, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.NORMAL, false, false, 0);
+				AddObjectInt((int)VAR.VarParameterLockFeatureNotSupported, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.NORMAL, false, false, 0);
+				AddObjectInt((int)VAR.VarDisplayModeFeatureNotSupported, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.NORMAL, false, false, 0);
 				AddObjectInt((int)VAR.VarDisplayMode, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarDisplayModeEnumItems, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarComboListDisplayMode, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.VarDisplayLanguage, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarLocalControl, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarParameterLock, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
@@ -639,8 +721,8 @@ namespace SELBERO.PF.VDM2000.Dtm
 				AddObjectInt((int)VAR.LabelDisplayBitmap, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				// Default image, in the encoded form produced by
 				// VDM2000IPCmdHMIDisplaySetup.GetBitmap.
-				AddObjectInt((int)VAR.VarDisplayBitmap, "AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAP//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4IAz4IAz4IAz4IAz4IAz4IAz4IAz4P8z4P8z4P8z4PEg4PEg4PEgYPEgYPEgYPEgIPEgIPMyIPMzIPMzIPMzIPMzIPMzIPMzIPMzIPAzIPAzIPAzIPhzIPhzIPzzIP//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAP//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4IAz4IAz4IAz4IAz4IAz4IAz4IAz4P8z4P8z4P8z4PEg4PEg4PEgYPEgYPEgYPEgIPEgIPMyIPMzIPMzIPMzIPMzIPMzIPMzIPMzIPAzIPAzIPAzIPhzIPhzIPzzIP//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAP//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4IAz4IAz4IAz4IAz4IAz4IAz4IAz4P8z4P8z4P8z4PEg4PEg4PEgYPEgYPEgYPEgIPEgIPMyIPMzIPMzIPMzIPMzIPMzIPMzIPMzIPAzIPAzIPAzIPhzIPhzIPzzIP//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAA", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarDisplayBitmapFile, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarStaticLogo, "AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAP//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4IAz4IAz4IAz4IAz4IAz4IAz4IAz4P8z4P8z4P8z4PEg4PEg4PEgYPEgYPEgYPEgIPEgIPMyIPMzIPMzIPMzIPMzIPMzIPMzIPMzIPAzIPAzIPAzIPhzIPhzIPzzIP//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAP//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4IAz4IAz4IAz4IAz4IAz4IAz4IAz4P8z4P8z4P8z4PEg4PEg4PEgYPEgYPEgYPEgIPEgIPMyIPMzIPMzIPMzIPMzIPMzIPMzIPMzIPAzIPAzIPAzIPhzIPhzIPzzIP//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAP//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4IAz4IAz4IAz4IAz4IAz4IAz4IAz4P8z4P8z4P8z4PEg4PEg4PEgYPEgYPEgYPEgIPEgIPMyIPMzIPMzIPMzIPMzIPMzIPMzIPMzIPAzIPAzIPAzIPhzIPhzIPzzIP//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4P//4AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAA", "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.ButtonLoadBitmap, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.MeasurementResults, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				// Version
 				AddObjectInt((int)VAR.VarFirmwareVersion, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, false, false, "-/-");
@@ -649,8 +731,8 @@ namespace SELBERO.PF.VDM2000.Dtm
 				AddObjectInt((int)VAR.VarProtocolVersion, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, isDFSLS, null, enumReadOnlyHandling.READONLY, false, false, "-/-");
 				isDFSLS = true;
 				AddObjectInt((int)VAR.VarDetectionVersion, "-/-", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, isDFSLS, null, enumReadOnlyHandling.READONLY, false, false, "-/-");
-				AddObjectInt((int)VAR.VarDeviceFamily, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, isDFSLS, null, enumReadOnlyHandling.READONLY, false, false, 0);
-				AddObjectInt((int)VAR.VarRestoreFactorySettings, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.SUPERVISOR_ACCESS, false);
+				AddObjectInt((int)VAR.VarEmitterType, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, isDFSLS, null, enumReadOnlyHandling.READONLY, false, false, 0);
+				AddObjectInt((int)VAR.ButtonRestoreFactorySettings, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.SUPERVISOR_ACCESS, false);
 				AddObjectInt((int)VAR.VarLocatorIndication, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.SUPERVISOR_ACCESS, false, false, 0);
 				// Numeric protocol version, filled together with the text version. WriteGUIValue
 				// compares it against 1.01 to choose the factory reset request.
@@ -688,7 +770,9 @@ namespace SELBERO.PF.VDM2000.Dtm
 				subMenu.AddSubNode(new PrintVariable(Tracer, VAR.VarIPGateway.ToString(), "", false, null));
 				groupMenu.AddSubNode(subMenu);
 				subMenu = new PrintMenu(Tracer, VAR.MenuMeasurementSetup.ToString());
-				subMenu.AddSubNode(new PrintVariable(Tracer, VAR.VarScanFrequencyResolution.ToString(), "", false, null));
+				subMenu.AddSubNode(new PrintVariable(Tracer, VAR.VarScanResolution.ToString(), VAR.LabelScanResolution.ToString(), false, null));
+				subMenu.AddSubNode(new PrintVariable(Tracer, VAR.VarScanFrequencySetValue.ToString(), VAR.LabelPrintScanFrequencySetValue.ToString(), false, null));
+				subMenu.AddSubNode(new PrintVariable(Tracer, VAR.VarScanFrequencyMeasuredValue.ToString(), CWBaseDefinitions.DATASET.DEVICE, VAR.LabelPrintScanFrequencyMeasuredValue.ToString(), false, null));
 				subMenu.AddSubNode(new PrintVariable(Tracer, VAR.VarScanDirection.ToString(), "", false, null));
 				overviewMenu.AddSubNode(subMenu);
 				subMenu = new PrintMenu(Tracer, VAR.MenuDisplayHMI.ToString());
@@ -795,35 +879,36 @@ namespace SELBERO.PF.VDM2000.Dtm
 				subMenu.AddSubNode(new PrintVariable(Tracer, VAR.VarDetectionVersion.ToString(), CWBaseDefinitions.DATASET.DEVICE, "", false, null));
 				groupMenu.AddSubNode(subMenu);
 				// Commands
-				VDM2000IPBaseCmd scanDataCmd = new VDM2000IPCmdScanData(this, (int)VAR.VarScanData);
+				VDM2000IPBaseCmd scanDataCmd = new VDM2000IPCmdScanData(this, (int)VAR.VarRawScanData);
 				VDM2000IPBaseCmd stopScanDataCmd = new VDM2000IPCmdStopScanData(this);
 				AddCmd(scanDataCmd, false, false);
 				AddCmd(stopScanDataCmd, false, false);
 				// m_CyclicDataReader drives the scan data and stop commands. It is paused during
-				// downloads and through VarDataStreaming.
+				// downloads and through VarCyclicReadScanData.
 				m_CyclicDataReader = new DtmCyclicDataReader(DTMModule, scanDataCmd, stopScanDataCmd);
-				AddCmd(new VDM2000IPCmdSensorInfo(this, (int)VAR.VarDeviceMACAddress, (int)VAR.VarDeviceSensorTemperature, (int)VAR.VarDeviceIPAddress, (int)VAR.VarFirmwareVersion, (int)VAR.VarHardwareVersion, (int)VAR.VarDeviceManufacturer, (int)VAR.VarDeviceSerial, (int)VAR.VarDevicePartNumber, (int)VAR.VarDetectionVersion, (int)VAR.VarDeviceFamily), false, false, true, false);
+				AddCmd(new VDM2000IPCmdSensorInfo(this, (int)VAR.VarDeviceSerial, (int)VAR.VarDeviceIPAddress, (int)VAR.VarDeviceMACAddress, (int)VAR.VarFirmwareVersion, (int)VAR.VarHardwareVersion, (int)VAR.VarDeviceManufacturer, (int)VAR.VarDeviceProductName, (int)VAR.VarDevicePartNumber, (int)VAR.VarDetectionVersion, (int)VAR.VarEmitterType), false, false, true, false);
 				AddCmd(new VDM2000IPCmdProtocolInfo(this, (int)VAR.VarProtocolVersion, (int)VAR.VarProtocolVersionNum), false, false, true, false);
 				// Besides its own data, this command serves as the liveness probe.
 				// OnTransactionResponse counts its timeouts, and m_CyclicScanFrequencyReader polls
 				// it with an interval argument of 100.
-				m_ScanFrequencyCmd = new VDM2000IPCmdSensorScanFrequency(this, (int)VAR.VarLocatorIndication);
+				m_ScanFrequencyCmd = new VDM2000IPCmdSensorScanFrequency(this, (int)VAR.VarScanFrequencyMeasuredValue);
 				m_CyclicScanFrequencyReader = new DtmCyclicCmdReader(DTMModule, m_ScanFrequencyCmd, 100, true);
 				AddCmd(m_ScanFrequencyCmd, false, false, true, false);
 				AddCmd(new VDM2000IPCmdIq(this, (int)VAR.VarChannelIOMode1, (int)VAR.VarChannelIOMode2, (int)VAR.VarChannelIOMode3, (int)VAR.VarChannelIOMode4), false, false, true, false);
 				AddCmd(new VDM2000IPCmdAppData(this), true, true, true, false);
 				AddCmd(new VDM2000IPCmdTag(this, (int)VAR.VarTag, (int)VAR.VarUserNotes), true, true, false, false);
-				AddCmd(new VDM2000IPCmdHMIDisplaySetup(this, (int)VAR.VarDisplayMode, (int)VAR.VarDisplayLanguage, (int)VAR.VarLocalControl, (int)VAR.VarParameterLock, (int)VAR.VarStaticText1, (int)VAR.VarStaticText2, (int)VAR.VarDisplayBitmap), true, true, false, false);
-				AddCmd(new VDM2000IPCmdEthernetSetup(this, (int)VAR.VarIPMode,
+				AddCmd(new VDM2000IPCmdMeasurementSetup(this, (int)VAR.VarScanResolution, (int)VAR.VarScanFrequencySetValue, (int)VAR.VarScanDirection), true, true, false, false);
+				AddCmd(new VDM2000IPCmdHMIDisplaySetup(this, (int)VAR.VarDisplayMode, (int)VAR.VarDisplayLanguage, (int)VAR.VarLocalControl, (int)VAR.VarParameterLock, (int)VAR.VarStaticText1, (int)VAR.VarStaticText2, (int)VAR.VarStaticLogo), true, true, false, false);
+				AddCmd(new VDM2000IPCmdEthernetSetup(this, (int)VAR.VarIPDownload,
 					(int)VAR.VarIPAddress1, (int)VAR.VarIPAddress2, (int)VAR.VarIPAddress3, (int)VAR.VarIPAddress4,
-					(int)VAR.VarIPEncoding,
+					(int)VAR.VarIPMode,
 					(int)VAR.VarIPSubnetMask1, (int)VAR.VarIPSubnetMask2, (int)VAR.VarIPSubnetMask3, (int)VAR.VarIPSubnetMask4,
 					(int)VAR.VarIPGateway1, (int)VAR.VarIPGateway2, (int)VAR.VarIPGateway3, (int)VAR.VarIPGateway4), true, true, false, false);
 				AddCmd(new VDM2000IPCmdEthernetSetupCurrent(this,
-					(int)VAR.VarIPAddress1Current, (int)VAR.VarIPAddress2Current, (int)VAR.VarIPAddress3Current, (int)VAR.VarIPAddress4Current,
+					(int)VAR.VarIPAddressCurrent1, (int)VAR.VarIPAddressCurrent2, (int)VAR.VarIPAddressCurrent3, (int)VAR.VarIPAddressCurrent4,
 					(int)VAR.VarIPModeCurrent,
-					(int)VAR.VarIPSubnetMask1Current, (int)VAR.VarIPSubnetMask2Current, (int)VAR.VarIPSubnetMask3Current, (int)VAR.VarIPSubnetMask4Current,
-					(int)VAR.VarIPGateway1Current, (int)VAR.VarIPGateway2Current, (int)VAR.VarIPGateway3Current, (int)VAR.VarIPGateway4Current,
+					(int)VAR.VarIPSubnetMaskCurrent1, (int)VAR.VarIPSubnetMaskCurrent2, (int)VAR.VarIPSubnetMaskCurrent3, (int)VAR.VarIPSubnetMaskCurrent4,
+					(int)VAR.VarIPGatewayCurrent1, (int)VAR.VarIPGatewayCurrent2, (int)VAR.VarIPGatewayCurrent3, (int)VAR.VarIPGatewayCurrent4,
 					(int)VAR.VarIPAddressCurrent, (int)VAR.VarIPSubnetMaskCurrent, (int)VAR.VarIPGatewayCurrent), true, false, true, false);
 				// Kept in a field so WriteGUIValue can send its write transaction directly.
 				m_CmdLocatorIndication = new VDM2000IPCmdLocatorIndication(this, (int)VAR.VarLocatorIndication);
@@ -853,11 +938,12 @@ namespace SELBERO.PF.VDM2000.Dtm
 			}
 			// The live view sync flag is not read from the registry; it always follows the editor
 			// flag.
-			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarSyncSettingsLiveView).Value
-				= GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarSyncSettings).Int;
+			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarSyncSettings).Value
+				= GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarEditorSyncSettings).Int;
 			// The device parameter list is usually still empty here, so no mode is marked as
-			// unsupported until the device has been read.
+			// unsupported until the device has been read. The same holds for the resolution list.
 			UpdateDisplayModeValues();
+			UpdateScanResolutionValues();
 			OnPersistentDataLoaded();
 		}
 
@@ -915,7 +1001,7 @@ namespace SELBERO.PF.VDM2000.Dtm
 					// With sync on, the partner variable from m_LiveViewMergeVariable gets the
 					// same value and its registry entry is written too. Editor and live view
 					// therefore also match in the next session.
-					if (GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarSyncSettings).Int != 0)
+					if (GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarEditorSyncSettings).Int != 0)
 					{
 						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, m_LiveViewMergeVariable[ObjectId]).Value = Value;
 						ToolFunctions.SetRegValue(Registry.CurrentUser, REG_KEY_PATH, ((VAR)m_LiveViewMergeVariable[ObjectId]).ToString(), Convert.ToInt32(Value));
@@ -928,7 +1014,7 @@ namespace SELBERO.PF.VDM2000.Dtm
 					{
 						ToolFunctions.SetRegValue(Registry.CurrentUser, REG_KEY_PATH, ((VAR)ObjectId).ToString(), Convert.ToInt32(Value));
 					}
-					if (GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarSyncSettings).Int != 0)
+					if (GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarEditorSyncSettings).Int != 0)
 					{
 						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, m_LiveViewMergeVariable[ObjectId]).Value = Value;
 						ToolFunctions.SetRegValue(Registry.CurrentUser, REG_KEY_PATH, ((VAR)m_LiveViewMergeVariable[ObjectId]).ToString(), Convert.ToInt32(Value));
@@ -943,9 +1029,9 @@ namespace SELBERO.PF.VDM2000.Dtm
 						case (int)VAR.VarShowLegend:
 							ToolFunctions.SetRegValue(Registry.CurrentUser, REG_KEY_PATH, ((VAR)ObjectId).ToString(), Convert.ToInt32(Value));
 							break;
-						case (int)VAR.VarDisplayBitmapFile:
+						case (int)VAR.ButtonLoadBitmap:
 							// Value is the file path. A file that cannot be loaded, or has the
-							// wrong format, leaves VarDisplayBitmap unchanged.
+							// wrong format, leaves VarStaticLogo unchanged.
 							LoadDeviceBitmap(Value.ToString());
 							break;
 						case (int)VAR.VarLocatorIndication:
@@ -973,24 +1059,24 @@ namespace SELBERO.PF.VDM2000.Dtm
 							switch (ObjectId)
 							{
 								case (int)VAR.VarFieldData1:
-									GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldPointCount1).Value = pointCount;
-									GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldPointInfo1).Value = pointInfo;
+									GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldDataNumPoints1).Value = pointCount;
+									GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldDataNumPointsDisplay1).Value = pointInfo;
 									break;
 								case (int)VAR.VarFieldData2:
-									GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldPointCount2).Value = pointCount;
-									GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldPointInfo2).Value = pointInfo;
+									GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldDataNumPoints2).Value = pointCount;
+									GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldDataNumPointsDisplay2).Value = pointInfo;
 									break;
 								case (int)VAR.VarFieldData3:
-									GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldPointCount3).Value = pointCount;
-									GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldPointInfo3).Value = pointInfo;
+									GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldDataNumPoints3).Value = pointCount;
+									GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldDataNumPointsDisplay3).Value = pointInfo;
 									break;
 								case (int)VAR.VarFieldData4:
-									GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldPointCount4).Value = pointCount;
-									GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldPointInfo4).Value = pointInfo;
+									GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldDataNumPoints4).Value = pointCount;
+									GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldDataNumPointsDisplay4).Value = pointInfo;
 									break;
 							}
 							break;
-						case (int)VAR.VarSyncSettings:
+						case (int)VAR.VarEditorSyncSettings:
 							// Turning sync on from the editor copies the editor values over the
 							// live view values, so the editor wins. Each copied value whose id is
 							// in the registry list is saved as well. Turning sync off copies
@@ -1009,10 +1095,10 @@ namespace SELBERO.PF.VDM2000.Dtm
 									}
 								}
 							}
-							GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarSyncSettingsLiveView).Int = (int)Value;
+							GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarSyncSettings).Int = (int)Value;
 							ToolFunctions.SetRegValue(Registry.CurrentUser, REG_KEY_PATH, ((VAR)ObjectId).ToString(), Convert.ToInt32(Value));
 							break;
-						case (int)VAR.VarSyncSettingsLiveView:
+						case (int)VAR.VarSyncSettings:
 							// Counterpart of the case above: turning sync on from the live view
 							// copies the live view values over the editor values, so the live view
 							// wins.
@@ -1029,13 +1115,13 @@ namespace SELBERO.PF.VDM2000.Dtm
 									}
 								}
 							}
-							GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarSyncSettings).Int = (int)Value;
-							// Both flags share one registry value stored under the VarSyncSettings
-							// name. VarSyncSettingsLiveView has no registry entry of its own and
+							GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarEditorSyncSettings).Int = (int)Value;
+							// Both flags share one registry value stored under the VarEditorSyncSettings
+							// name. VarSyncSettings has no registry entry of its own and
 							// is rebuilt from it in OnInitializeFinished.
-							ToolFunctions.SetRegValue(Registry.CurrentUser, REG_KEY_PATH, ((VAR)VAR.VarSyncSettings).ToString(), Convert.ToInt32(Value));
+							ToolFunctions.SetRegValue(Registry.CurrentUser, REG_KEY_PATH, ((VAR)VAR.VarEditorSyncSettings).ToString(), Convert.ToInt32(Value));
 							break;
-						case (int)VAR.VarRebootDevice:
+						case (int)VAR.ButtonRebootDevice:
 							string msg = GetLangStringMsg("MsgRebootDevice", "");
 							// Reboot and factory reset both default to No. The request passes this
 							// object along, and OnTransactionResponse handles the outcome.
@@ -1045,7 +1131,7 @@ namespace SELBERO.PF.VDM2000.Dtm
 								((DtmComm)CommModule).TransactionRequest(new VDM2000IPTransactionInfo(null, "", CommModule.CommunicationReference, "cmd/reboot_device"), this);
 							}
 							break;
-						case (int)VAR.VarRestoreFactorySettings:
+						case (int)VAR.ButtonRestoreFactorySettings:
 							msg = GetLangStringMsg("MsgRestoreFactorySettings", "");
 							if (DTMModule.Dialog.FdtMessageBox(msg, CWBaseDefinitions.MSGBOXTYPE.MSGBOXWARN, CWBaseDefinitions.MSGBOXBTNGROUP.MSGBOXYESNO, CWBaseDefinitions.MSGBOXBTN.MSGBOXNO) ==
 								CWBaseDefinitions.MSGBOXBTN.MSGBOXYES)
@@ -1065,16 +1151,16 @@ namespace SELBERO.PF.VDM2000.Dtm
 								}
 							}
 							break;
-						case (int)VAR.VarStartUpload:
+						case (int)VAR.ButtonUpload:
 							((DtmComm)CommModule).PerformUpload();
 							break;
-						case (int)VAR.VarStartDownload:
+						case (int)VAR.ButtonDownload:
 							((DtmComm)CommModule).PerformDownload();
 							break;
-						case (int)VAR.VarResetDtmToDefaults:
+						case (int)VAR.ButtonDefault:
 							ResetAllValuesToDefault("MsgResetDtmToDefaults");
 							break;
-						case (int)VAR.VarDataStreaming:
+						case (int)VAR.VarCyclicReadScanData:
 							// A value of 0 pauses the cyclic scan data reader; any other value
 							// resumes it.
 							m_CyclicDataReader.PauseScan(System.Convert.ToInt32(Value) == 0);
@@ -1284,12 +1370,12 @@ namespace SELBERO.PF.VDM2000.Dtm
 		/// </summary>
 		private void ScanAveraging_Changed(CWGenericBase.CWGenericDataType Changed)
 		{
-			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarScanAveragingCountSDiv).Handling = (GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarScanAveraging).Int == 0) ? CWBaseDefinitions.HANDLING.READONLY : CWBaseDefinitions.HANDLING.NORMAL;
+			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarScanAveragingMode).Handling = (GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarScanAveraging).Int == 0) ? CWBaseDefinitions.HANDLING.READONLY : CWBaseDefinitions.HANDLING.NORMAL;
 		}
 
 		private void ScanPointDecimation_Changed(CWGenericBase.CWGenericDataType Changed)
 		{
-			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarScanPointDecimationCountSDiv).Handling = (GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarScanPointDecimation).Int == 0) ? CWBaseDefinitions.HANDLING.READONLY : CWBaseDefinitions.HANDLING.NORMAL;
+			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarScanPointDecimationMode).Handling = (GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarScanPointDecimation).Int == 0) ? CWBaseDefinitions.HANDLING.READONLY : CWBaseDefinitions.HANDLING.NORMAL;
 		}
 
 		private void IPAddress_Changed(CWGenericBase.CWGenericDataType Changed)
@@ -1321,16 +1407,45 @@ namespace SELBERO.PF.VDM2000.Dtm
 
 		}
 
+		/// <summary>
+		/// VarScanResolutionFeatureNotSupported is 1 only when the device version is known and
+		/// below 1.02 and the resolution is 1680, 2100 or 2800.
+		/// </summary>
+		private void ScanResolution_Changed(CWGenericBase.CWGenericDataType Changed)
+		{
+			float version = GetObject(CWBaseDefinitions.DATASET.DEVICE, (int)VAR.VarProtocolVersionNum).Float;
+			int value = 0;
+			if ((version > 0) && (version < 1.02f))
+			{
+				switch (GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarScanResolution).Int)
+				{
+					case 1680:
+					case 2100:
+					case 2800:
+						value = 1;
+						break;
+				}
+			}
+			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarScanResolutionFeatureNotSupported).Value = value;
+		}
+
+		/// <summary>
+		/// Only a version read from the device rebuilds the resolution list.
+		/// </summary>
 		private void ProtocolVersionNum_Changed(CWGenericBase.CWGenericDataType Changed)
 		{
+			if (Changed.DataSet == CWBaseDefinitions.DATASET.DEVICE)
+			{
+				UpdateScanResolutionValues();
+			}
 		}
 
 		/// <summary>
 		/// Only changes in the DEVICE dataset count, i.e. the list read from the sensor. An empty
 		/// list keeps everything editable. A list without hmi_parameter_lock makes the parameter
-		/// lock read-only and sets VarParameterLockNotSupported to 1. A list without
+		/// lock read-only and sets VarParameterLockFeatureNotSupported to 1. A list without
 		/// hmi_static_text_1 does the same for the static text and bitmap controls and sets
-		/// VarStaticTextNotSupported.
+		/// VarDisplayModeFeatureNotSupported.
 		/// </summary>
 		private void ParameterList_Changed(CWGenericBase.CWGenericDataType Changed)
 		{
@@ -1355,14 +1470,14 @@ namespace SELBERO.PF.VDM2000.Dtm
 				if (obj != null)
 				{
 					obj.Handling = HandlingLock;
-					GetObject(CWBaseDefinitions.DATASET.DEVICE, (int)VAR.VarParameterLockNotSupported).Value = (HandlingLock == CWBaseDefinitions.HANDLING.NORMAL) ? 0 : 1;
+					GetObject(CWBaseDefinitions.DATASET.DEVICE, (int)VAR.VarParameterLockFeatureNotSupported).Value = (HandlingLock == CWBaseDefinitions.HANDLING.NORMAL) ? 0 : 1;
 					GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarStaticText1).Handling = HandlingMsg;
 					GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarStaticText2).Handling = HandlingMsg;
 					GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.LabelStaticText).Handling = HandlingMsg;
-					GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarDisplayBitmap).Handling = HandlingMsg;
+					GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarStaticLogo).Handling = HandlingMsg;
 					GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.LabelDisplayBitmap).Handling = HandlingMsg;
-					GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarDisplayBitmapFile).Handling = HandlingMsg;
-					GetObject(CWBaseDefinitions.DATASET.DEVICE, (int)VAR.VarStaticTextNotSupported).Value = (HandlingMsg == CWBaseDefinitions.HANDLING.NORMAL) ? 0 : 1;
+					GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.ButtonLoadBitmap).Handling = HandlingMsg;
+					GetObject(CWBaseDefinitions.DATASET.DEVICE, (int)VAR.VarDisplayModeFeatureNotSupported).Value = (HandlingMsg == CWBaseDefinitions.HANDLING.NORMAL) ? 0 : 1;
 					// Refreshes the display mode names so that unsupported modes get their suffix.
 					UpdateDisplayModeValues();
 				}
@@ -1381,7 +1496,7 @@ namespace SELBERO.PF.VDM2000.Dtm
 			newItem += "1=2: " + GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelUserTag2).String + "|";
 			newItem += "2=3: " + GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelUserTag3).String + "|";
 			newItem += "3=4: " + GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelUserTag4).String + "|";
-			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelsEnabled).Value = newItem;
+			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarSelectedChannelValues).Value = newItem;
 			UpdateInputSignalValues();
 		}
 		private void SelectedDetectionFieldValues_Changed(CWGenericBase.CWGenericDataType Changed)
@@ -1391,7 +1506,7 @@ namespace SELBERO.PF.VDM2000.Dtm
 			newItem += "1=2: " + GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldName2).String + "|";
 			newItem += "2=3: " + GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldName3).String + "|";
 			newItem += "3=4: " + GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldName4).String + "|";
-			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarFieldsEnabled).Value = newItem;
+			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarSelectedDetectionFieldValues).Value = newItem;
 			UpdateInputSignalValues();
 		}
 		/// <summary>
@@ -1414,30 +1529,30 @@ namespace SELBERO.PF.VDM2000.Dtm
 				case (int)VAR.VarPrintLogOperation1:
 					mode = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelIOMode1);
 					numb = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelNumOfSignals1).Int;
-					varInverted1 = (int)VAR.VarChannelLogOperationInputInvert11;
-					varInput1 = (int)VAR.VarChannelLogOperationInput11;
-					varLogOperation = (int)VAR.VarChannelLogOperation11;
+					varInverted1 = (int)VAR.VarInputInvert1_1;
+					varInput1 = (int)VAR.VarInputSignal1_1;
+					varLogOperation = (int)VAR.VarInputLogOp12_1;
 					break;
 				case (int)VAR.VarPrintLogOperation2:
 					mode = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelIOMode2);
 					numb = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelNumOfSignals2).Int;
-					varInverted1 = (int)VAR.VarChannelLogOperationInputInvert21;
-					varInput1 = (int)VAR.VarChannelLogOperationInput21;
-					varLogOperation = (int)VAR.VarChannelLogOperation21;
+					varInverted1 = (int)VAR.VarInputInvert1_2;
+					varInput1 = (int)VAR.VarInputSignal1_2;
+					varLogOperation = (int)VAR.VarInputLogOp12_2;
 					break;
 				case (int)VAR.VarPrintLogOperation3:
 					mode = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelIOMode3);
 					numb = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelNumOfSignals3).Int;
-					varInverted1 = (int)VAR.VarChannelLogOperationInputInvert31;
-					varInput1 = (int)VAR.VarChannelLogOperationInput31;
-					varLogOperation = (int)VAR.VarChannelLogOperation31;
+					varInverted1 = (int)VAR.VarInputInvert1_3;
+					varInput1 = (int)VAR.VarInputSignal1_3;
+					varLogOperation = (int)VAR.VarInputLogOp12_3;
 					break;
 				case (int)VAR.VarPrintLogOperation4:
 					mode = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelIOMode4);
 					numb = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelNumOfSignals4).Int;
-					varInverted1 = (int)VAR.VarChannelLogOperationInputInvert41;
-					varInput1 = (int)VAR.VarChannelLogOperationInput41;
-					varLogOperation = (int)VAR.VarChannelLogOperation41;
+					varInverted1 = (int)VAR.VarInputInvert1_4;
+					varInput1 = (int)VAR.VarInputSignal1_4;
+					varLogOperation = (int)VAR.VarInputLogOp12_4;
 					break;
 			}
 			// Outside LogicSignal mode the entry is only marked invalid, and its previous text is
@@ -1446,7 +1561,7 @@ namespace SELBERO.PF.VDM2000.Dtm
 			{
 				string txt = "";
 
-				string enumitems = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignals).String;
+				string enumitems = GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarComboListInputSignal).String;
 				obj.Validity = true;
 				txt += GetInputName(varInput1 + j, varInverted1 + j, enumitems);
 				// One signal prints "<A> ". Two signals print "<A> op1 <B> ", keeping the trailing
@@ -1615,65 +1730,65 @@ namespace SELBERO.PF.VDM2000.Dtm
 				{
 					case (int)VAR.VarChannelIOMode1:
 						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelNumOfSignals1).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperation11).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperation12).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperation13).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInput11).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInputInvert11).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInput12).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInputInvert12).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInput13).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInputInvert13).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInput14).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInputInvert14).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputLogOp12_1).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputLogOp34_1).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputLogOp1234_1).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignal1_1).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputInvert1_1).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignal2_1).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputInvert2_1).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignal3_1).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputInvert3_1).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignal4_1).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputInvert4_1).Handling = handling;
 						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelOutputFunctionality1).Validity = isLogicalSignal;
 						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelPulseExtension1).Validity = isLogicalSignal;
 						break;
 					case (int)VAR.VarChannelIOMode2:
 						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelNumOfSignals2).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperation21).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperation22).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperation23).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInput21).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInputInvert21).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInput22).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInputInvert22).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInput23).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInputInvert23).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInput24).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInputInvert24).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputLogOp12_2).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputLogOp34_2).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputLogOp1234_2).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignal1_2).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputInvert1_2).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignal2_2).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputInvert2_2).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignal3_2).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputInvert3_2).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignal4_2).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputInvert4_2).Handling = handling;
 						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelOutputFunctionality2).Validity = isLogicalSignal;
 						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelPulseExtension2).Validity = isLogicalSignal;
 						break;
 					case (int)VAR.VarChannelIOMode3:
 						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelNumOfSignals3).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperation31).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperation32).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperation33).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInput31).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInputInvert31).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInput32).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInputInvert32).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInput33).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInputInvert33).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInput34).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInputInvert34).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputLogOp12_3).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputLogOp34_3).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputLogOp1234_3).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignal1_3).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputInvert1_3).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignal2_3).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputInvert2_3).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignal3_3).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputInvert3_3).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignal4_3).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputInvert4_3).Handling = handling;
 						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelOutputFunctionality3).Validity = isLogicalSignal;
 						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelPulseExtension3).Validity = isLogicalSignal;
 						break;
 					case (int)VAR.VarChannelIOMode4:
 						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelNumOfSignals4).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperation41).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperation42).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperation43).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInput41).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInputInvert41).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInput42).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInputInvert42).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInput43).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInputInvert43).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInput44).Handling = handling;
-						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelLogOperationInputInvert44).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputLogOp12_4).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputLogOp34_4).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputLogOp1234_4).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignal1_4).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputInvert1_4).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignal2_4).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputInvert2_4).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignal3_4).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputInvert3_4).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputSignal4_4).Handling = handling;
+						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarInputInvert4_4).Handling = handling;
 						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelOutputFunctionality4).Validity = isLogicalSignal;
 						GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarChannelPulseExtension4).Validity = isLogicalSignal;
 						break;

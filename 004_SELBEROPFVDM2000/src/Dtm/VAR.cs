@@ -484,6 +484,61 @@ namespace SELBERO.PF.VDM2000.Dtm
         /// <summary>
         /// Appending new members after this one leaves every existing value unchanged.
         /// </summary>
-        MsgDeviceDataChanged
+        MsgDeviceDataChanged,
+
+        // Measurement setup: resolution and frequency (the members only the 006 copy of this enum had)
+        VarScanResolution,
+        VarComboListScanResolution,
+        VarScanResolutionFeatureNotSupported,
+        MsgScanResolutionNotSupported,
+        VarScanFrequencySetValue,
+        VarScanFrequencyMeasuredValue,
+        LabelPrintScanFrequencySetValue,
+        LabelPrintScanFrequencyMeasuredValue,
+        LabelScanResolution,
+        LabelScanFrequency,
+        VarScanResolutionMaxFrequencyUHD,
+        VarScanResolutionMaxFrequencyHD,
+
+        // Variables DtmBo registers that no page binds under another name
+        LabelTempInfoUnit,
+        VarDeviceSensorTemperature,
+        LabelDownLoadStartedVerification,
+        VarOriginalIPAddress,
+        VarFilterType,
+        LabelFieldNameLabel,
+        LabelFieldName2Label,
+        LabelFieldName3Label,
+        LabelFieldName4Label,
+        VarNumberOfFields,
+        VarFieldColor1,
+        VarFieldColor2,
+        VarFieldColor3,
+        VarFieldColor4,
+        VarChannelNumOfSignals1Label,
+        VarChannelNumOfSignals2Label,
+        VarChannelNumOfSignals3Label,
+        VarChannelNumOfSignals4Label,
+        VarScanDataInfo,
+        VarShowGrid,
+        VarUserLevel,
+        VarDisplayAdvancedMode,
+        VarShowValues,
+        VarFieldsMinDistance,
+        VarFieldsMinDistanceMetricPrefix,
+        VarFieldsMinDistanceMetricUnit,
+        VarShowLegend,
+        VarShowGridLiveView,
+        VarUserLevelLiveView,
+        VarDisplayAdvancedModeLiveView,
+        VarShowValuesLiveView,
+        VarFieldsMinDistanceLiveView,
+        VarFieldsMinDistanceMetricPrefixLiveView,
+        VarFieldsMinDistanceMetricUnitLiveView,
+        VarShowLegendLiveView,
+        VarHMIDisplayImages,
+        LabelStaticText,
+        LabelDisplayBitmap,
+        MeasurementResults
     }
 }

@@ -251,7 +251,7 @@ namespace SELBERO.PF.VDM2000.Cmds
                 {
                     if (o.Int != 0)
                     {
-                        base.AddCmdWarning(this.Bo.GetLangString(VDM2000IPBo.VDM2000IPWarningLabels.LabelParameterLockNotSupported.ToString(), "Firmware Version does not support HMI Parameter Lock."));
+                        base.AddCmdWarning(this.Bo.GetLangString(VAR.LabelParameterLockNotSupported.ToString(), "Firmware Version does not support HMI Parameter Lock."));
                     }
                 }
             }
@@ -315,13 +315,13 @@ namespace SELBERO.PF.VDM2000.Cmds
 
                 if (fmwsupport)
                 {
-                    base.AddCmdWarning(this.Bo.GetLangString(VDM2000IPBo.VDM2000IPWarningLabels.LabelStaticTextNotSupported.ToString(), "Firmware Version does not support changes in HMI Custom Static Text."));
+                    base.AddCmdWarning(this.Bo.GetLangString(VAR.LabelStaticTextNotSupported.ToString(), "Firmware Version does not support changes in HMI Custom Static Text."));
                 }
 
                 o = GetObject(CVARSTATICLOGO);
                 if (o.String != this.Bo.GetVariableDefaultValue(o.Name).ToString())
                 {
-                    base.AddCmdWarning(this.Bo.GetLangString(VDM2000IPBo.VDM2000IPWarningLabels.LabelStaticLogoNotSupported.ToString(), "Firmware Version does not support changes in HMI Custom Static Logo."));
+                    base.AddCmdWarning(this.Bo.GetLangString(VAR.LabelStaticLogoNotSupported.ToString(), "Firmware Version does not support changes in HMI Custom Static Logo."));
                 }
             }
 

@@ -125,6 +125,12 @@ namespace SELBERO.PF.VDM2000.Cmds
                     dataItem.Value = VDM2000IPBaseCmd.GetCmdItem(repsonseHashList, "emitter_type", 0);
                     flag = true;
                 }
+                dataItem = base.GetObject(8);
+                if (dataItem != null)
+                {
+                    dataItem.Value = VDM2000IPBaseCmd.GetCmdItem(repsonseHashList, "revision_deap", "-/-");
+                    flag = true;
+                }
             }
             return flag;
         }
@@ -141,6 +147,7 @@ namespace SELBERO.PF.VDM2000.Cmds
             {
                 cmd = cmd + ";emitter_type";
             }
+            cmd = cmd + ";revision_deap";
             return cmd;
         }
     }

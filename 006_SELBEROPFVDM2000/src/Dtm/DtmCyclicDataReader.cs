@@ -60,8 +60,8 @@ namespace SELBERO.PF.VDM2000.Dtm
         // The refresh time is used as the Timer period in milliseconds. Values below -1 make the
         // Timer constructor throw ArgumentOutOfRangeException, and 0 fires a single time,
         // immediately.
-        m_VarRefreshTime = m_Dtm.BOModule.GetObject( CWBaseDefinitions.DATASET.PARAMETER, 93);
-        m_VarScanData = m_Dtm.BOModule.GetObject( CWBaseDefinitions.DATASET.PARAMETER, 92);
+        m_VarRefreshTime = m_Dtm.BOModule.GetObject( CWBaseDefinitions.DATASET.PARAMETER, (int)VAR.VarRefreshRate);
+        m_VarScanData = m_Dtm.BOModule.GetObject( CWBaseDefinitions.DATASET.PARAMETER, (int)VAR.VarRawScanData);
 
         m_Dtm.Delegates.DelegateStateChanged += new DelegateStateChanged( OnStateChange);
 

@@ -12,16 +12,9 @@ using MyDTMManager = XPComponent.CustomSDK1Manager.XPCustomManager;
 
 using SELBERO.DTM.General;
 using SELBERO.DTM.BusinessObject;
-using SELBERO.DTM.Comm;
 using SELBERO.DTM.Dtm;
-using SELBERO.DTM.Messages;
 using SELBERO.DTM.Printing;
 using SELBERO.PF.VDM2000.General;
-using SELBERO.PF.VDM2000.InvalidPassword;
-using SELBERO.DTM.CustomSDK1Manager;
-using SELBERO.PF.VDM2000.DistanceLimit1;
-using SELBERO.PF.VDM2000.DistanceLimit2;
-using SELBERO.PF.VDM2000.DistanceLimit3;
 
 #pragma warning disable 169
 
@@ -92,7 +85,7 @@ namespace SELBERO.PF.VDM2000.Dtm
 			}
 		}
 
-		protected override bool CalculateParameters(ref ParameterInfo ParameterInfo)
+		protected override bool CalculateParameters(ref CWGenericBase.ParameterInfo ParameterInfo)
 		{
 			bool res = false;
 			try

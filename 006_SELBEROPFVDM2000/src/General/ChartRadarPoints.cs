@@ -7,8 +7,6 @@ using System.Xml.Serialization;
 
 using SELBERO.DTM.General;
 using SELBERO.GraphicEditor.Interfaces;
-using SELBERO.GraphicEditor.Editor;
-using SELBERO.GraphicEditor.CustomElements;
 
 namespace SELBERO.PF.VDM2000.General
 {

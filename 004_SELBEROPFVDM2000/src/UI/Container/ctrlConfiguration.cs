@@ -20,8 +20,8 @@ namespace SELBERO.PF.VDM2000.UI.Container
     /// instance.
     /// </summary>
     [ComVisible(true)]
-    [ProgId("PFR2000DetectIPDtm.ConfigurationControl")]
-    [Guid("84CAE3E7-FA5E-4E85-9332-226A58ECF81D")]
+    [ProgId("PFVDM2000IPDtm.ConfigurationControl")]
+    [Guid("51F7B3B5-24A7-4C73-8560-01600857F6ED")]
     public class ctrlConfiguration : ctrlBaseContainerWithTree
     {
         /// <summary> 

@@ -9,7 +9,6 @@ using SELBERO.PF.BaseUi.UI.Display;
 using SELBERO.PF.VDM2000.Dtm;
 using SELBERO.PF.VDM2000.UI.Controls;
 using SELBERO.DTM.General;
-using SELBERO.PF.VDM2000.Dtm.Inspectors;
 
 namespace SELBERO.PF.VDM2000.UI.Display
 {

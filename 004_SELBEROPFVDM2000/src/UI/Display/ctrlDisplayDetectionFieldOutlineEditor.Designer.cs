@@ -1,5 +1,4 @@
 using SELBERO.BaseUI;
-using SELBERO.BaseUI.Defines;
 using SELBERO.BaseUI.GenericControl;
 using SELBERO.PF.BaseUi.UI.Controls;
 using SELBERO.PF.VDM2000.Dtm;
@@ -12,11 +11,9 @@ using System.Drawing;
 
 using SELBERO.DTM.General;
 using Microsoft.Win32;
-using SELBERO;
 
 namespace SELBERO.PF.VDM2000.UI.Display
 {
-    [global::System.Runtime.InteropServices.ComVisible(false)]
     public partial class ctrlDisplayDetectionFieldOutlineEditor
     {
 
@@ -707,7 +704,7 @@ namespace SELBERO.PF.VDM2000.UI.Display
             value = ini.IniReadValue("ScanDataView", "RasterWidth", "");
             if (value != "")
             {
-                rasterWidth = value.ToInt();
+                rasterWidth = ToolFunctions.ToInt(value);
                 if (rasterWidth < 0)
                     rasterWidth = 0;
             }
@@ -719,7 +716,7 @@ namespace SELBERO.PF.VDM2000.UI.Display
 
             try
             {
-                this.m_DataModel.InitialRotationAngle = ini.IniReadValue("ScanDataView", "DefaultRotationAngle", "90").ToInt();
+                this.m_DataModel.InitialRotationAngle = ToolFunctions.ToInt(ini.IniReadValue("ScanDataView", "DefaultRotationAngle", "90"));
             }
             catch { }
         }
@@ -1325,7 +1322,7 @@ namespace SELBERO.PF.VDM2000.UI.Display
                         }
                         else if (iVariable == this.m_SDKVarEmitterTypeId)
                         {
-                            this.m_EmitterType = newValue.ToInt();
+                            this.m_EmitterType = ToolFunctions.ToInt(newValue);
                             UpdateEmitterType();
                         }
                         else if (iVariable == m_SDKVarMaxZoomLevelId)

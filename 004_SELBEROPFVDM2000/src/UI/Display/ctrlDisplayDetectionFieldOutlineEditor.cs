@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using Microsoft.Win32;
 
-using SELBERO.BaseUI.Defines;
  using SELBERO.BaseUI.GenericControl;
 using SELBERO.PF.BaseUi.UI.Controls;
 using SELBERO.PF.BaseUi.UI.Display;
@@ -129,7 +128,7 @@ namespace SELBERO.PF.VDM2000.UI.Display
             btRedo.Click += btRedo_Click;
 
             //Enable Copy and Move in Parrallel!
-            if (Registry.CurrentUser.GetRegValue("SOFTWARE\\DORDEVEL+QUADALIO\\DTMS\\PFR2000DetectIPDtm", "AllowCopyDrawObject", "").ToUpper() == "YES")
+            if (ToolFunctions.GetRegValue(Registry.CurrentUser, "SOFTWARE\\DORDEVEL+QUADALIO\\DTMS\\PFR2000DetectIPDtm", "AllowCopyDrawObject", "").ToUpper() == "YES")
             {
                 // Only an exact "YES" in any letter case enables this. A missing value reads as
                 // empty and leaves the designer default of false.

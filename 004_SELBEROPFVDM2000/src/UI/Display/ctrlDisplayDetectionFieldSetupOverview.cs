@@ -1,6 +1,5 @@
 using System;
 using SELBERO.DTM.General;
-using SELBERO.DTM.Template;
 using SELBERO.BaseUI.GenericControl;
 using SELBERO.PF.BaseUi.UI.Display;
 using SELBERO.PF.VDM2000.Dtm;

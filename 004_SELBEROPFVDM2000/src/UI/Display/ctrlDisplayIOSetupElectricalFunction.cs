@@ -9,9 +9,6 @@ using SELBERO.PF.BaseUi.UI.Display;
 using SELBERO.PF.VDM2000.Dtm;
 using SELBERO.PF.VDM2000.UI.Controls;
 using SELBERO.PF.BaseUi.UI.Controls;
-using SELBERO.PF.BaseUi.FdtTypes;
-using FSFdtBaseGUI;
-using FSFdtBase.Parameters;
 
 
 namespace SELBERO.PF.VDM2000.UI.Display {

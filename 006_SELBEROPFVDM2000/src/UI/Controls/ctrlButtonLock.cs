@@ -185,7 +185,7 @@ namespace SELBERO.PF.VDM2000.UI.Controls
 				{
 					// A fresh id identifies this subscription in callbacks and serves as the
 					// component key.
-					m_SDKVariableId = GenericControl.SDKComponentObserverDesc.GetNextId();
+					m_SDKVariableId = SELBERO.BaseUI.GenericControl.SDKComponentObserverDesc.GetNextId();
 					m_ComponentManager.AddComponent(m_SDKVariableId.ToString(), new CWSingleObserver(m_SDKAccessType, m_SDKVariable, this, m_SDKVariableId, enumSDKStdAttributeObserver.SDKOBSERVE_VALUE));
 				}
 			}

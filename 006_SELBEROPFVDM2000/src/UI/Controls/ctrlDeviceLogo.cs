@@ -9,8 +9,6 @@ using SELBERO.PF.VDM2000.Cmds;
 using SELBERO.DTM.General;
 using SDKTYPELIBLib;
 using CWGenericSDKModule;
-using CWBaseSDK;
-using CWBaseSDKControls;
 
 
 namespace SELBERO.PF.VDM2000.UI.Controls
@@ -129,7 +127,7 @@ namespace SELBERO.PF.VDM2000.UI.Controls
 
 					// The id is the key in the component manager, and DoOnUpdate compares it to
 					// accept only this variable's updates.
-					m_SDKVariableId = GenericControl.SDKComponentObserverDesc.GetNextId();
+					m_SDKVariableId = SELBERO.BaseUI.GenericControl.SDKComponentObserverDesc.GetNextId();
 					m_ComponentManager.AddComponent
 					(
 						m_SDKVariableId.ToString(),

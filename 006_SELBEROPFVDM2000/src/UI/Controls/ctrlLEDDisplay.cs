@@ -7,8 +7,6 @@ using SELBERO.PF.BaseUi.UI.Controls;
 using SELBERO.DTM.General;
 using SDKTYPELIBLib;
 using CWGenericSDKModule;
-using CWBaseSDK;
-using CWBaseSDKControls;
 using System.Drawing.Imaging;
 
 namespace SELBERO.PF.VDM2000.UI.Controls
@@ -300,7 +298,7 @@ namespace SELBERO.PF.VDM2000.UI.Controls
 						enumSDKStdAttributeObserver.sdkValueData
 					};
 
-					m_SDKVariableId = GenericControl.SDKComponentObserverDesc.GetNextId();
+					m_SDKVariableId = SELBERO.BaseUI.GenericControl.SDKComponentObserverDesc.GetNextId();
 					m_ComponentManager.AddComponent
 					(
 						m_SDKVariableId.ToString(),

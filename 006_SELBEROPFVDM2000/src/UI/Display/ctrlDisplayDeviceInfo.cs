@@ -39,7 +39,7 @@ namespace SELBERO.PF.VDM2000.UI.Display
         private BaseLabel lblCDeviceName;
         private BaseLabel lblUserNotesCharsLeft;
 
-		string		m_CharsLeftStr;
+		string		m_CharsLeftStr = "%s characters left";
 
         /// <summary>
         /// Constructor methode

@@ -4,15 +4,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using SELBERO.BaseUI.BaseForm;
-using SELBERO.BaseUI.BaseObserver;
 using SELBERO.BaseUI.GenericControl;
 using SELBERO.DTM.General;
 using SELBERO.PF.BaseUi.UI.Controls;
 using SELBERO.PF.BaseUi.UI.Display;
-using SELBERO.PF.BaseUi.UI.Managers;
 using SELBERO.PF.VDM2000.UI.Controls;
-using SELBERO.PF.BaseUi.UI.Dialog;
 
 namespace SELBERO.PF.VDM2000.UI.Display
 {

@@ -10,7 +10,6 @@ using SELBERO.PF.BaseUi.UI.Controls;
 using SELBERO.PF.VDM2000.Dtm;
 using SELBERO.PF.VDM2000.General;
 using SELBERO.PF.VDM2000.UI.Controls;
-using SELBERO.PF.VDM2000.UI.Windows;
 using SDKTYPELIBLib;
 using SELBERO.DTM.General;
 using System.Drawing;
@@ -26,7 +25,7 @@ namespace SELBERO.PF.VDM2000.UI.Display
     [ComVisible(false)]
     public class ctrlDisplayScanDataView : ctrlBaseDisplayControl, IBaseVariableManager, IXPObserverCallback, IXPLabelModuleObserverCallback
     {
-        private Container components;
+        private System.ComponentModel.Container components;
 
         private int m_SDKVariableIdActionReset;
         private int m_SDKVariableId;
