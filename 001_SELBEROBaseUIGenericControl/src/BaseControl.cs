@@ -348,8 +348,10 @@ namespace SELBERO.BaseUI.GenericControl
 		{
 			// SWP_FRAMECHANGED makes Windows send WM_NCCALCSIZE again, so the border inset and its
 			// painting follow the new size. The other flags keep position, size, z-order and focus
-			// as they are.
-			SetWindowPos(this.Handle,System.IntPtr.Zero,0,0,0,0,WinAPI_SWP.SWP_FRAMECHANGED | WinAPI_SWP.SWP_NOACTIVATE | WinAPI_SWP.SWP_NOSIZE | WinAPI_SWP.SWP_NOMOVE | WinAPI_SWP.SWP_NOZORDER);
+			// as they are. Only a control that has its window is asked: reading Handle earlier would
+			// create the window before the control has a parent.
+			if (this.IsHandleCreated)
+				SetWindowPos(this.Handle,System.IntPtr.Zero,0,0,0,0,WinAPI_SWP.SWP_FRAMECHANGED | WinAPI_SWP.SWP_NOACTIVATE | WinAPI_SWP.SWP_NOSIZE | WinAPI_SWP.SWP_NOMOVE | WinAPI_SWP.SWP_NOZORDER);
 			base.OnResize (e);
 		}
 		#endregion

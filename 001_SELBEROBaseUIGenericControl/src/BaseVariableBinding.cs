@@ -305,11 +305,12 @@ namespace SELBERO.BaseUI.GenericControl
 		/// <summary>
 		/// The user entered newvalue. It is written at once when finished is true, unless the mode keeps
 		/// it for the container (Manual); in mode None nothing is taken. Values the binding shows itself,
-		/// and any input before the control is initialized, are not user input.
+		/// any input before the control is initialized and the input of a control bound to no variable
+		/// are not user input.
 		/// </summary>
 		public void UserInput(object newvalue, bool finished)
 		{
-			if (m_Updating || m_ComponentManager == null || Mode == enumWriteValueMode.None)
+			if (m_Updating || m_ComponentManager == null || VariableName == "" || Mode == enumWriteValueMode.None)
 				return;
 			m_NewValue = newvalue;
 			if (!m_Changed)

@@ -31,7 +31,7 @@ namespace SELBERO.BaseUI.Tests
         }
 
         [Fact]
-        public void ManualModeKeepsTheValueUntilTheContainerWrites()
+        public void ManualModeKeepsTheValueUntilTheFrameAppliesOrCancels()
         {
             UiDtm dtm = new UiDtm();
             TestContainer container = TestContainer.Open(dtm);
@@ -39,11 +39,11 @@ namespace SELBERO.BaseUI.Tests
 
             container.Page.DeviceName.SetValue("R2100");
             Assert.Empty(dtm.Bo.Writes);
-            Assert.True(container.Discard());
+            container.CancelChanges();
             Assert.Equal("R2000", container.Page.DeviceName.Text);
 
             container.Page.DeviceName.SetValue("R2200");
-            Assert.True(container.Write());
+            Assert.True(container.ApplyChanges());
             Assert.Equal("R2200", dtm.Bo[Var.VarName].String);
         }
 

@@ -130,9 +130,5 @@ namespace SELBERO.BaseUI.Tests
             }
             return base.ShowDisplay(displayname);
         }
-
-        public bool Write() { return WriteValues(); }
-
-        public bool Discard() { return DiscardUnsavedChanges(); }
     }
 }

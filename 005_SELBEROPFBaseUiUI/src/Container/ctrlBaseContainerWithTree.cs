@@ -364,7 +364,7 @@ namespace SELBERO.PF.BaseUi.UI.Container {
 		/// BeforeValidateValues hook runs first, so derived classes can prepare values before the
 		/// check.
 		/// </summary>
-		private bool ValidateValues() {
+		protected override bool ValidateValues() {
 			bool result = false;
 			if(m_LastValidateFailVariable == "") {
 				result = true;

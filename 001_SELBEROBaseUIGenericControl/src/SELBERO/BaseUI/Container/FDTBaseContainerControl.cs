@@ -163,7 +163,35 @@ namespace SELBERO.BaseUI.Container
 		}
 		#endregion
 
+		#region Default ApplyChanges / CancelChanges
+		/// <summary>
+		/// The frame applies the values entered in the open user interface: they are validated
+		/// (ValidateValues) and then written (WriteValues); false when the check or a write failed.
+		/// </summary>
+		public bool ApplyChanges()
+		{
+			return ValidateValues() && WriteValues();
+		}
+
+		/// <summary>
+		/// The frame cancels the values entered in the open user interface: they are discarded.
+		/// </summary>
+		public void CancelChanges()
+		{
+			DiscardUnsavedChanges();
+		}
+		#endregion
+
 		#region Protected
+		/// <summary>
+		/// The check ApplyChanges makes before writing; a container with a validation variable checks
+		/// there, without one every check passes.
+		/// </summary>
+		protected virtual bool ValidateValues()
+		{
+			return true;
+		}
+
 		protected virtual void OnInitialized()
 		{
 		}
@@ -179,14 +207,8 @@ namespace SELBERO.BaseUI.Container
 		protected bool ValidateValues(string lastvalidatefailvariable)
 		{
 			string result = "";
-			foreach (BaseDisplayControl display in GetDisplays(this))
-			{
-				foreach (Control ctrl in display.Controls)
-				{
-					if (ctrl is IBaseVariable)
-						((IBaseVariable)ctrl).ValidateVariable();
-				}
-			}
+			foreach (IBaseVariable variable in GetVariables(this, false))
+				variable.ValidateVariable();
 			// The observer reports the current value at once and is removed again.
 			int id = SDKComponentObserverDesc.GetNextId();
 			SELBERO.BaseUI.Classes.ObserverCallbackHelper callback = new SELBERO.BaseUI.Classes.ObserverCallbackHelper(
@@ -204,9 +226,9 @@ namespace SELBERO.BaseUI.Container
 		protected bool WriteValues()
 		{
 			bool ret = true;
-			foreach (BaseDisplayControl display in GetDisplays(this))
+			foreach (IBaseVariable variable in GetVariables(this, false))
 			{
-				if (!display.WriteValues()) ret = false;
+				if (!variable.WriteValue()) ret = false;
 			}
 			if (ret && m_WriteMenu != "")
 				ShowDisplay(m_WriteMenu);
@@ -220,9 +242,9 @@ namespace SELBERO.BaseUI.Container
 		protected bool DiscardUnsavedChanges()
 		{
 			bool ret = false;
-			foreach (BaseDisplayControl display in GetDisplays(this))
+			foreach (IBaseVariable variable in GetVariables(this, false))
 			{
-				if (display.DiscardUsavedChanges()) ret = true;
+				if (variable.DiscardUnsavedChanges()) ret = true;
 			}
 			OnDiscardUnsavedChanges(ret);
 			return ret;
@@ -269,6 +291,24 @@ namespace SELBERO.BaseUI.Container
 					displays.AddRange(GetDisplays(ctrl));
 			}
 			return displays;
+		}
+
+		/// <summary>
+		/// The bound controls on the displays at any depth: also on displays inside a display, in the
+		/// user controls of a display and in a BaseGroupBox, which only passes the calls on to its direct
+		/// children and is therefore not taken itself.
+		/// </summary>
+		private static System.Collections.Generic.List<IBaseVariable> GetVariables(Control ctrlcontainer, bool ondisplay)
+		{
+			System.Collections.Generic.List<IBaseVariable> variables = new System.Collections.Generic.List<IBaseVariable>();
+			foreach (Control ctrl in ctrlcontainer.Controls)
+			{
+				if (ondisplay && ctrl is IBaseVariable && !(ctrl is BaseGroupBox))
+					variables.Add((IBaseVariable)ctrl);
+				else
+					variables.AddRange(GetVariables(ctrl, ondisplay || ctrl is BaseDisplayControl));
+			}
+			return variables;
 		}
 		#endregion
 	}
