@@ -1,7 +1,9 @@
 // Stand-in for the third-party DTM SDK: the DTM base classes (CWBaseDTM, CWDeviceDTM, CWCommDTM) that answer
 // the frame's FDT calls from the project's Calculate*/Handle* overrides, their helper objects (events,
 // dialogs, parameters, configuration, state and UI delegates), the function/parameter/information
-// builders that write the FDT XML answers, and the channel base of a communication DTM.
+// builders that write the FDT XML answers, and the channel base of a communication DTM. States: a new or
+// loaded instance goes OPENED_IDLE, CREATED (the cyclic readers then follow the GUI delegates), OFFLINE;
+// joined to a channel it is FDT_STATE_COMMUNICATION, connected FDT_STATE_COMMUNICATION_RUNNING (CWBaseComm.cs).
 using System; using System.Collections; using System.Collections.Generic; using System.IO; using System.Text;
 using System.Windows.Forms; using System.Xml;
 using CWBaseDefinitions; using CodeWrights.JobManager; using Jigfdt.Fdt100;
@@ -13,7 +15,7 @@ namespace CWGenericBase {
   /// business object and communication module with InitializeComponents; the FDT calls are routed to the
   /// protected Calculate*/Handle* members the project overrides.
   /// </summary>
-  public class CWBaseDTM : IDtm, IDtm2, IDtmInformation, IDtmInformation2, IDtmParameter, IDtmDocumentation, IPersistXML, IDtmActiveXInformation {
+  public class CWBaseDTM : IDtm, IDtm2, IDtmInformation, IDtmInformation2, IDtmParameter, IDtmDocumentation, IPersistXML, IDtmActiveXInformation, IDtmOnlineParameter, IDtmOnlineConnection {
     private readonly CWTracer m_Tracer = new CWTracer();
     private readonly clsJobManager m_JobManager = new clsJobManager();
     private readonly PacDelegates m_Delegates = new PacDelegates();
@@ -117,12 +119,14 @@ namespace CWGenericBase {
     public virtual string GetLangStringFromLangId(int langId) { return langId == (int)LANGUAGE_ID.English ? "en" : ""; }
     protected virtual bool CalculateParameters(ref ParameterInfo ParameterInfo) { return false; }
     protected virtual bool CalculateFunctions(ref FunctionInfo FuncInfo) { return false; }
-    /// <summary>Writes saved values (variable name → value) into the business object's variables.</summary>
+    /// <summary>Writes saved values (variable name → text) into the business object's variables, each as the type of its value.</summary>
     protected virtual void Handle_LoadPersistentData(Hashtable xmlres) {
       foreach (DictionaryEntry entry in xmlres) {
         int id = m_BOModule.GetIdByName(DATASET.DATASET_OFFLINE, (string)entry.Key);
         CWGenericDataType obj = id > 0 ? m_BOModule.GetObject(DATASET.DATASET_OFFLINE, id) : null;
-        if (obj != null) obj.Value = entry.Value;
+        if (obj == null) continue;
+        object current = obj.Value;
+        obj.Value = current == null || current is string ? entry.Value : Convert.ChangeType(entry.Value, current.GetType(), System.Globalization.CultureInfo.InvariantCulture);
       }
     }
     protected virtual bool CheckLicense(string DtmDeviceName) { return true; }
@@ -169,10 +173,23 @@ namespace CWGenericBase {
     public bool InvokeFunctionRequest(string invokeId, string functionCall) {
       return HandleIDtm_InvokeFunctionRequest(invokeId, FunctionId(functionCall), functionCall);
     }
+    /// <summary>Joins the DTM to a channel (FDT_STATE_COMMUNICATION) or, with null, parts it from its channel (offline).</summary>
     public bool SetCommunication(IFdtCommunication communication) {
+      if (communication == null && m_CommModule != null) m_CommModule.DisconnectRequest();
       m_Communication = communication;
+      if (communication != null && m_State == FDT_STATE.FDT_STATE_OFFLINE) SetState(FDT_STATE.FDT_STATE_COMMUNICATION);
+      if (communication == null && m_State == FDT_STATE.FDT_STATE_COMMUNICATION) SetState(FDT_STATE.FDT_STATE_OFFLINE);
       return true;
     }
+    /// <summary>Connects through the channel; the result comes as IDtmEvents.OnOnlineStateChanged.</summary>
+    public bool ConnectRequest(string invokeId) { return m_CommModule != null && m_CommModule.Connect(invokeId); }
+    public bool DisconnectRequest(string invokeId) {
+      if (m_CommModule == null || m_CommModule.CommunicationReference == "") return false;
+      m_CommModule.DisconnectRequest();
+      return true;
+    }
+    public bool UploadRequest(string invokeId, string parameterPath) { return m_CommModule != null && m_CommModule.UploadRequest(invokeId, parameterPath); }
+    public bool DownloadRequest(string invokeId, string parameterPath) { return m_CommModule != null && m_CommModule.DownloadRequest(invokeId, parameterPath); }
     public bool PrepareToRelease() {
       UncheckLicense();
       return HandleIDtm_PrepareToRelease();
@@ -239,7 +256,10 @@ namespace CWGenericBase {
       m_BOModule.InitializedModule();
       m_CommModule.InitializedModule();
       OnInstanceInitialized(deviceType);
+      SetState(FDT_STATE.OPENED_IDLE);
+      SetState(FDT_STATE.CREATED);
       SetState(FDT_STATE.FDT_STATE_OFFLINE);
+      if (m_Communication != null) SetState(FDT_STATE.FDT_STATE_COMMUNICATION);
     }
     internal virtual void OnInstanceInitialized(string deviceType) {}
 
@@ -351,6 +371,7 @@ namespace CWGenericBase {
     public void OnInvokedFunctionFinished(string invokeId, bool result) { if (Frame != null) Frame.OnInvokedFunctionFinished(m_Dtm.SystemTag, invokeId, result); }
     public void OnUploadFinished(string invokeId, bool result) { if (Frame != null) Frame.OnUploadFinished(m_Dtm.SystemTag, invokeId, result); }
     public void OnDownloadFinished(string invokeId, bool result) { if (Frame != null) Frame.OnDownloadFinished(m_Dtm.SystemTag, invokeId, result); }
+    internal void OnOnlineStateChanged(bool online) { if (Frame != null) Frame.OnOnlineStateChanged(m_Dtm.SystemTag, online); }
   }
 
   /// <summary>

@@ -1,6 +1,5 @@
 // Stands in for namespace CWGenericBase of the third-party DTM SDK: business object and data items,
-// tracer, XmlSeeker, communication and transaction classes (only the members the project calls).
-// The communication classes are still a compile surface; their behaviour comes with the jobs that use them.
+// tracer, XmlSeeker (only the members the project calls). The communication and transaction classes are in CWBaseComm.cs.
 using System; using System.Collections; using System.Collections.Generic; using System.Globalization; using System.Xml;
 using CWBaseDefinitions; using CodeWrights.JobManager;
 
@@ -173,83 +172,6 @@ namespace CWGenericBase {
     public void Exception(TRACE_MODULE module, Exception e) { Write(module + ": " + e); }
     public void Trace(TRACE_MODULE module, TRACE_LEVEL level, string text) { Write(module + " " + level + ": " + text); }
     private static void Write(string text) { try { System.Diagnostics.Trace.WriteLine(text); } catch (System.Exception) {} }
-  }
-  public class CWBaseComm {
-    internal CWBaseDTM m_DTMModule;
-    internal CWBaseBusinessObject m_BOModule;
-    // Called by the DTM (CWBaseDTM): InitializeComponents, instance initialized, PrepareToRelease.
-    internal void AttachModules(CWBaseDTM dtm, CWBaseBusinessObject bo) { m_DTMModule = dtm; m_BOModule = bo; }
-    internal virtual void InitializedModule() {}
-    internal virtual void ReleaseModule() {}
-    public string CommunicationReference { get { return ""; } }
-    public byte BusAddress { set {} }
-    public bool TransactionRequest(TransactionBlock block) { return false; }
-    public bool TransactionRequest(BaseTransactionInfo info, ITransactionCallback callback) { return false; }
-    public bool TransactionRequest(BaseTransactionInfo info) { return false; }
-    public void DisconnectRequest() {}
-  }
-  public class CWBaseDeviceComm : CWBaseComm {
-    public CWBaseDeviceComm(bool b) {}
-    private CWTracer m_Tracer = new CWTracer();
-    public CWTracer Tracer { get { return m_Tracer; } }
-    public CWBaseBusinessObject BOModule { get { return m_BOModule; } }   // public: 008 HTTPCommunication reads comm.BOModule / comm.DTMModule (if 008 DtmComm derives from here)
-    public CWBaseDTM DTMModule { get { return m_DTMModule; } }
-    internal override void InitializedModule() { OnInitialized(); }
-    internal override void ReleaseModule() { OnRelease(); }
-    protected PacConfiguration /*NN*/ Configuration { get { return null; } }
-    protected CWBaseXMLConverter SetXMLConverter { set {} }
-    protected virtual void OnRelease() {}                                                                        // *
-    protected virtual void OnInitialized() {}                                                                    // *
-    protected virtual bool GetValidationTransactions(ref TransactionQueue TValidation, ref ITransactionCallback TCallback) { return false; }
-    protected virtual void GetUploadTransactions(ref TransactionQueue TUpload, ref ITransactionCallback TCallback) {}
-    protected virtual void GetDownloadTransactions(ref TransactionQueue TDownload, ref ITransactionCallback TCallback) {} // * (006 DtmComm)
-    protected virtual bool HandleIDtmOnlineParameter_UploadRequest(string invokeId, string parameterPath) { return false; }   // *
-    protected virtual void HandleIDtmOnlineParameter_UploadRequestFailed(string invokeId, string parameterPath) {}
-    protected virtual bool HandleIDtmOnlineParameter_DownloadRequest(string invokeId, string parameterPath) { return false; } // *
-    protected virtual void HandleIDtmOnlineParameter_DownloadRequestFailed(string invokeId, string parameterPath) {}
-  }
-  public class CWBaseXMLConverter {
-    public CWBaseXMLConverter() {}
-    protected CWBaseComm CommModule { get { return null; } }
-    public virtual bool ConvertFailedTransactionResponse(BaseTransactionInfo TInfo, COMMUNICATION_ERROR error) { return false; }
-    public virtual bool ConvertTransactionResponse(BaseTransactionInfo TInfo) { return false; }
-    public virtual bool ConvertIFdtCommunicationEvent_OnTransactionResponse(BaseTransactionInfo TInfo) { return false; }
-    public virtual bool ConvertTransactionRequest(BaseTransactionInfo TInfo) { return false; }
-    public virtual BaseTransactionInfo ConvertTransactionRequest(CWChannel channel, string invokeId, string strXMLDoc) { return null; }
-    public virtual string DisconnectRequest() { return ""; }
-    public virtual string ConvertDisconnectResponse(bool bResult, BaseConnectInfo CInfo) { return ""; }
-    public virtual BaseConnectInfo ConvertConnectRequest(Jigfdt.Fdt100.IFdtCommunicationEvents callBack, string invokeId, string protocolId, string fieldbusFrame) { return null; }
-    public virtual string ConvertConnectResponse(bool bResult, BaseConnectInfo CInfo) { return ""; }
-    public virtual string ConnectRequest() { return ""; }
-    public virtual bool ConvertIFdtCommunicationEvent_OnConnectResponse(string response, ref string CommRef) { return false; } // *
-    public virtual string ProtocolId() { return ""; }
-    public virtual string GetCommRefInTransaction(string strXMLTransactionDoc) { return ""; }
-  }
-  public class BaseTransactionInfo {
-    public BaseTransactionInfo(CWChannel channel, string invokeId, string s) {}
-    public COMMUNICATION_ERROR CommError { get; set; }
-    public string CommRef { get; set; }
-    public CWChannel Channel { get; set; }
-    public object ContextInfo { get; set; }
-    public string FieldbusFrameRequest { get; set; }
-    public string FieldbusFrameResponse { get; set; }
-    public TransactionBlock TBlock { get { return null; } }
-    public TRANSACTION_TYPE Type { get; set; }
-    public static class TRANSACTION_RESULT { public const COMMUNICATION_ERROR TR_OK = COMMUNICATION_ERROR.COMMUNICATION_ERROR_UNDEFINED; }
-  }
-  public class BaseConnectInfo {
-    public BaseConnectInfo(Jigfdt.Fdt100.IFdtCommunicationEvents callBack, string invokeId, string fieldbusFrame) {}
-    public string CommRef { get; internal set; }
-  }
-  public class TransactionBlock {
-    public TransactionBlock(TransactionQueue queue, ITransactionCallback callback, TRANSACTION_TYPE type, TRANSACTION_PRIORITY priority, TBLOCK_ATTRIBUTES attributes, string invokeId, string name) {}
-    public string InvokeId { get { return ""; } }
-    public TRANSACTION_TYPE Type { get { return 0; } }
-  }
-  public class TransactionQueue { public TransactionQueue() {} public void Enqueue(BaseTransactionInfo info) {} }
-  public interface ITransactionCallback {
-    void OnTransactionBlockStateChange(TransactionBlock TBlock, TBLOCK_STATE blockState);
-    void OnTransactionResponse(BaseTransactionInfo TInfo);
   }
   // Parses the string once (XmlDocument.LoadXml keeps line breaks inside attribute values); XPaths may
   // use x for the document's default namespace and fdt for the FDT data-types namespace.

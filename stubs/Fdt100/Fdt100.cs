@@ -16,6 +16,8 @@ namespace Jigfdt.Fdt100
         bool OnParameterChanged(string systemTag, string parameter);
         bool OnUploadFinished(string systemTag, string invokeId, bool result);
         bool OnDownloadFinished(string systemTag, string invokeId, bool result);
+        /// <summary>The DTM is connected to its device (validated) or no longer.</summary>
+        bool OnOnlineStateChanged(string systemTag, bool onlineState);
     }
 
     /// <summary>Answers of a channel to the DTM that connected through it.</summary>
@@ -63,6 +65,22 @@ namespace Jigfdt.Fdt100
         bool SetSystemGuiLabel(string systemGuiLabel);
     }
 
+    /// <summary>Online parameters of a device DTM: upload from / download to the device; the end comes as
+    /// IDtmEvents.OnUploadFinished / OnDownloadFinished.</summary>
+    public interface IDtmOnlineParameter
+    {
+        bool UploadRequest(string invokeId, string parameterPath);
+        bool DownloadRequest(string invokeId, string parameterPath);
+    }
+
+    /// <summary>The frame's connect and disconnect commands for a device DTM joined to a channel; the DTM
+    /// reports the result as IDtmEvents.OnOnlineStateChanged.</summary>
+    public interface IDtmOnlineConnection
+    {
+        bool ConnectRequest(string invokeId);
+        bool DisconnectRequest(string invokeId);
+    }
+
     public interface IDtmInformation
     {
         string GetInformation(string request);
@@ -97,10 +115,13 @@ namespace Jigfdt.Fdt100
         string GetActiveXProgId(string functionCall);
     }
 
-    /// <summary>A DTM's user interface control; the frame creates it by ProgId and initialises it with its DTM.</summary>
+    /// <summary>A DTM's user interface control; the frame creates it by ProgId and initialises it with its DTM.
+    /// The frame's Apply and Cancel take or drop the values entered in it.</summary>
     public interface IDtmActiveXControl
     {
         bool Init(IDtm dtm, string functionCall);
         bool PrepareToRelease();
+        bool ApplyChanges();
+        void CancelChanges();
     }
 }

@@ -142,7 +142,7 @@ namespace Frame
         /// <summary>Starts a function without user interface; its end comes as OnInvokedFunctionFinished.</summary>
         public bool Invoke(int functionId)
         {
-            return Fdt.InvokeFunctionRequest("invoke" + System.Threading.Interlocked.Increment(ref s_InvokeId), FunctionCall(functionId));
+            return Fdt.InvokeFunctionRequest(NextInvokeId(), FunctionCall(functionId));
         }
 
         /// <summary>Creates the control of a function by its ProgId and initialises it with the DTM.</summary>
@@ -191,6 +191,19 @@ namespace Frame
             return false;
         }
 
+        /// <summary>True while the DTM reports itself connected to its device (OnOnlineStateChanged).</summary>
+        public bool Online { get; private set; }
+
+        /// <summary>Connects the (device) DTM through its channel; the result comes as OnOnlineStateChanged.</summary>
+        public bool Connect() { return ((IDtmOnlineConnection)Dtm).ConnectRequest(NextInvokeId()); }
+        public bool Disconnect() { return ((IDtmOnlineConnection)Dtm).DisconnectRequest(NextInvokeId()); }
+        /// <summary>Reads the parameters from the device; the end comes as OnUploadFinished.</summary>
+        public bool Upload() { return ((IDtmOnlineParameter)Dtm).UploadRequest(NextInvokeId(), ""); }
+        /// <summary>Writes the parameters to the device; the end comes as OnDownloadFinished.</summary>
+        public bool Download() { return ((IDtmOnlineParameter)Dtm).DownloadRequest(NextInvokeId(), ""); }
+
+        private static string NextInvokeId() { return "invoke" + System.Threading.Interlocked.Increment(ref s_InvokeId); }
+
         public void Release() { Fdt.PrepareToRelease(); }
 
         #endregion
@@ -210,6 +223,7 @@ namespace Frame
         public bool OnParameterChanged(string systemTag, string parameter) { return true; }
         public bool OnUploadFinished(string systemTag, string invokeId, bool result) { return Add("Upload " + (result ? "finished" : "failed")); }
         public bool OnDownloadFinished(string systemTag, string invokeId, bool result) { return Add("Download " + (result ? "finished" : "failed")); }
+        public bool OnOnlineStateChanged(string systemTag, bool onlineState) { Online = onlineState; return Add(onlineState ? "Connected" : "Disconnected"); }
 
         #endregion
     }

@@ -21,6 +21,7 @@ namespace Frame
         private readonly TreeView m_Tree = new TreeView { Dock = DockStyle.Left, Width = 260, HideSelection = false };
         private readonly Panel m_View = new Panel { Dock = DockStyle.Fill };
         private readonly ListBox m_Log = new ListBox { Dock = DockStyle.Bottom, Height = 90 };
+        private readonly FlowLayoutPanel m_ControlButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 32, FlowDirection = FlowDirection.RightToLeft, Visible = false };
         private Control m_Control;
 
         [STAThread]
@@ -49,11 +50,28 @@ namespace Frame
             dtmMenu.Items.Add("&Tag...", null, (s, e) => EditTag(Selected));
             dtmMenu.Items.Add("&Parameters", null, (s, e) => ShowText("Parameters", Selected.Parameters));
             dtmMenu.Items.Add("&Information", null, (s, e) => ShowText("Information", Selected.Information));
+            dtmMenu.Items.Add(new ToolStripSeparator());
+            dtmMenu.Items.Add("&Connect", null, (s, e) => Command(Selected, "Connect", h => h.Connect()));
+            dtmMenu.Items.Add("D&isconnect", null, (s, e) => Command(Selected, "Disconnect", h => h.Disconnect()));
+            dtmMenu.Items.Add("&Upload", null, (s, e) => Command(Selected, "Upload", h => h.Upload()));
+            dtmMenu.Items.Add("&Download", null, (s, e) => Command(Selected, "Download", h => h.Download()));
             ContextMenuStrip functionMenu = new ContextMenuStrip();
             functionMenu.Items.Add("&Documentation", null, (s, e) => ShowText("Documentation", Selected.Documentation(((DtmFunction)m_Tree.SelectedNode.Tag).Id)));
-            m_Tree.NodeMouseClick += (s, e) => { m_Tree.SelectedNode = e.Node; e.Node.ContextMenuStrip = e.Node.Tag is DtmFunction ? functionMenu : dtmMenu; };
+            m_Tree.NodeMouseClick += (s, e) =>
+            {
+                m_Tree.SelectedNode = e.Node;
+                if (e.Button == MouseButtons.Right)
+                    (e.Node.Tag is DtmFunction ? functionMenu : dtmMenu).Show(m_Tree, e.Location);
+            };
             m_Tree.NodeMouseDoubleClick += (s, e) => RunFunction(e.Node);
             m_Tree.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter && m_Tree.SelectedNode != null) RunFunction(m_Tree.SelectedNode); };
+            Button cancel = new Button { Text = "Cancel", AutoSize = true };
+            cancel.Click += (s, e) => ((Jigfdt.Fdt100.IDtmActiveXControl)m_Control).CancelChanges();
+            Button apply = new Button { Text = "Apply", AutoSize = true };
+            apply.Click += (s, e) => ((Jigfdt.Fdt100.IDtmActiveXControl)m_Control).ApplyChanges();
+            m_ControlButtons.Controls.Add(cancel);
+            m_ControlButtons.Controls.Add(apply);
+            m_View.Controls.Add(m_ControlButtons);
             Controls.Add(m_View);
             Controls.Add(new Splitter { Dock = DockStyle.Left });
             Controls.Add(m_Tree);
@@ -98,7 +116,7 @@ namespace Frame
                 m_Parents[host] = parent;
                 host.JoinTo(parent, ChannelPath);
             }
-            host.Message += (h, text) => { if (IsHandleCreated) BeginInvoke(new Action(() => m_Log.Items.Add(h.SystemTag + ": " + text))); };
+            host.Message += (h, text) => { if (IsHandleCreated) BeginInvoke(new Action(() => m_Log.Items.Add(h.SystemTag + ": " + text.Replace("\n", " ")))); };
             return host;
         }
 
@@ -190,6 +208,8 @@ namespace Frame
             m_Control = host.OpenControl(function.Id);
             m_Control.Dock = DockStyle.Fill;
             m_View.Controls.Add(m_Control);
+            m_Control.BringToFront();
+            m_ControlButtons.Visible = true;
         }
 
         private void CloseControl()
@@ -200,6 +220,17 @@ namespace Frame
             m_View.Controls.Remove(m_Control);
             m_Control.Dispose();
             m_Control = null;
+            m_ControlButtons.Visible = false;
+        }
+
+        /// <summary>A frame command on a DTM (connect, disconnect, upload, download); a refused one is logged.</summary>
+        private void Command(DtmHost host, string name, Func<DtmHost, bool> command)
+        {
+            bool accepted = false;
+            try { accepted = command(host); }
+            catch (InvalidCastException) { }
+            if (!accepted)
+                m_Log.Items.Add(host.SystemTag + ": " + name + " refused");
         }
 
         private void EditTag(DtmHost host)

@@ -171,11 +171,6 @@ namespace Scanner
         /// Points in one packet at most (the example in ChartRadarParameter: 1500-byte block, 68-byte header).
         /// </summary>
         private const int CMAXPOINTSPERPACKET = 358;
-        /// <summary>
-        /// 008 TCPCommunication reads 1024-byte chunks and finishes at most one packet per chunk, so
-        /// every packet is made at least this long (a short packet gets a longer header).
-        /// </summary>
-        private const int CMINPACKETSIZE = 1024;
         private const uint CINVALIDDISTANCE = 0xFFFFF;
 
         private readonly Device m_Device;
@@ -297,13 +292,11 @@ namespace Scanner
             double first = sign * -1800000.0;
             int packets = (samples + CMAXPOINTSPERPACKET - 1) / CMAXPOINTSPERPACKET;
             int[] counts = new int[packets];
-            int[] headers = new int[packets];
             int total = 0;
             for (int p = 0; p < packets; p++)
             {
                 counts[p] = samples / packets + (p < samples % packets ? 1 : 0);
-                headers[p] = Math.Max(CHEADERSIZE, (CMINPACKETSIZE - counts[p] * 4 + 3) / 4 * 4);
-                total += headers[p] + counts[p] * 4;
+                total += CHEADERSIZE + counts[p] * 4;
             }
 
             byte[] buf = new byte[total];
@@ -311,18 +304,18 @@ namespace Scanner
             int index = 0;
             for (int p = 0; p < packets; p++)
             {
-                int size = headers[p] + counts[p] * 4;
+                int size = CHEADERSIZE + counts[p] * 4;
                 int start = (int)Math.Round(first + index * sign * 3600000.0 / samples);
                 buf[pos] = 0x5C;
                 buf[pos + 1] = 0xA2;
                 Put(buf, pos + 4, BitConverter.GetBytes((uint)size));
-                Put(buf, pos + 8, BitConverter.GetBytes((ushort)headers[p]));
+                Put(buf, pos + 8, BitConverter.GetBytes((ushort)CHEADERSIZE));
                 Put(buf, pos + 14, BitConverter.GetBytes(timestamp));
                 Put(buf, pos + 38, BitConverter.GetBytes((ushort)samples));
                 Put(buf, pos + 40, BitConverter.GetBytes((ushort)counts[p]));
                 Put(buf, pos + 44, BitConverter.GetBytes(start));
                 Put(buf, pos + 48, BitConverter.GetBytes(step));
-                int q = pos + headers[p];
+                int q = pos + CHEADERSIZE;
                 for (int j = 0; j < counts[p]; j++)
                 {
                     double angle = (start + (double)j * step) / 10000.0 * Math.PI / 180.0;
