@@ -722,7 +722,7 @@ namespace SELBERO.PF.VDM2000IP.Communication
               }
             }
 
-            if (m_ScanReadPacketSize != 0 && m_ScanPacketBuf.Length >= m_ScanReadPacketSize)
+            while (m_ScanReadPacketSize != 0 && m_ScanPacketBuf.Length >= m_ScanReadPacketSize)
             {
               ushort bytesInPacket = BitConverter.ToUInt16(m_ScanPacketBuf, 40);
               ushort offw = BitConverter.ToUInt16(m_ScanPacketBuf, 4);
@@ -778,7 +778,16 @@ namespace SELBERO.PF.VDM2000IP.Communication
                 m_ScanPointsCurrent = 0;
                 m_ScanReadBuf = null;
               }
-
+              // the rest of the chunk may already hold the next packet
+              if (m_ScanPacketBuf != null && m_ScanPacketBuf.Length >= 8)
+              {
+                m_ScanReadPacketSize = BitConverter.ToUInt32(m_ScanPacketBuf, 4);
+                if (m_ScanReadPacketSize < CMINPACKETSIZE || m_ScanReadPacketSize > int.MaxValue)
+                {
+                  m_ScanReadPacketSize = 0;
+                  m_ScanPacketBuf = null;
+                }
+              }
             }
           }
           m_TcpSocket.BeginReceive(m_Buffer, 0, CBUFSIZE, System.Net.Sockets.SocketFlags.None, new System.AsyncCallback(ReceiveCallback), this);
