@@ -531,15 +531,21 @@ namespace SELBERO.GraphicEditor
         }
 
         /// <summary>
-        /// The raster width SetDefaultPosition returns to; setting it also applies it.
+        /// The raster width SetDefaultPosition returns to; setting it also applies it and reports
+        /// the zoom even when it stays, so a view starting at its default learns its zoom too.
         /// </summary>
         public int DefaultRasterWidthMM
         {
             get { return m_DefaultRasterWidthMM; }
             set
             {
+                float zoom = m_Zoom;
                 m_DefaultRasterWidthMM = value;
                 RasterWidthMM = value;
+                if (m_Zoom == zoom)
+                {
+                    OnViewChanged(ZoomChanged);
+                }
             }
         }
 

@@ -110,12 +110,13 @@ namespace Frame
             return names;
         }
 
-        /// <summary>A new instance for a device type; null takes the DTM's first device type.</summary>
+        /// <summary>A new instance for a device type; null takes the DTM's first device type by name.</summary>
         public bool InitNew(string deviceType)
         {
             if (deviceType == null)
             {
                 List<string> types = DeviceTypes();
+                types.Sort(string.CompareOrdinal);
                 deviceType = types.Count > 0 ? types[0] : "";
             }
             return Fdt.InitNew(deviceType);

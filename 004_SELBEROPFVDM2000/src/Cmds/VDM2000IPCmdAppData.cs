@@ -5,6 +5,7 @@ using SELBERO.DTM.BusinessObject;
 using CWGenericBase;
 using SELBERO.DTM.General;
 using SELBERO.PF.VDM2000.Dtm;
+using SELBERO.PROTOCOL.VDM2000IP;
 using System.Runtime.InteropServices;
 
 namespace SELBERO.PF.VDM2000.Cmds
@@ -31,8 +32,9 @@ namespace SELBERO.PF.VDM2000.Cmds
 
 		/// <summary>
 		/// The persistent field and channel variables after VarFieldName1, which the constructor
-		/// passes first. Field and gap sizes are left out, because DtmBo derives them from the
-		/// object size, and the IO modes, because VDM2000IPCmdIq reads them.
+		/// passes first. The point counts go along with the outline, because DtmBo counts the
+		/// points only when the GUI writes it. Field and gap sizes are left out, because DtmBo
+		/// derives them from the object size, and the IO modes, because VDM2000IPCmdIq reads them.
 		/// </summary>
 		private static int[] GetAppDataVariables()
 		{
@@ -44,6 +46,8 @@ namespace SELBERO.PF.VDM2000.Cmds
 					vars.Add((int)VAR.VarFieldName1 + i);
 				}
 				vars.Add((int)VAR.VarFieldData1 + i);
+				vars.Add((int)VAR.VarFieldDataNumPoints1 + i);
+				vars.Add((int)VAR.VarFieldDataNumPointsDisplay1 + i);
 				vars.Add((int)VAR.VarFieldAlgorithm1 + i);
 				vars.Add((int)VAR.VarFieldEnabled1 + i);
 				vars.Add((int)VAR.VarFieldObjectSize1 + i);
@@ -108,7 +112,7 @@ namespace SELBERO.PF.VDM2000.Cmds
 
 		protected override string GetHTTPCmdData()
 		{
-			StringBuilder sb = new StringBuilder("cmd/get_app_data?list=");
+			StringBuilder sb = new StringBuilder(VDM2000IPConsts.CCMD_GETAPPDATA + "?list=");
 			CWGenericDataType gobject;
 			for (int i = 0; i < VarList.Count; i++)
 			{
@@ -140,7 +144,7 @@ namespace SELBERO.PF.VDM2000.Cmds
 					sb.Append(EncodeString(gobject.Value.ToString()));
 				}
 			}
-			sb.Insert(0, "cmd/set_app_data?");
+			sb.Insert(0, VDM2000IPConsts.CCMD_SETAPPDATA + "?");
 			return sb.ToString();
 		}
 	}

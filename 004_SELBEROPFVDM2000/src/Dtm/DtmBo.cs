@@ -595,10 +595,12 @@ namespace SELBERO.PF.VDM2000.Dtm
 				// The refresh rate default comes from the registry, with 50 as the fallback.
 				AddObjectInt((int)VAR.VarRefreshRate, ToolFunctions.GetRegValue(Registry.CurrentUser, REG_KEY_PATH, VAR.VarRefreshRate.ToString(), 50), "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.VarCyclicReadScanData, 1, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.NORMAL, false);
-				AddObjectInt((int)VAR.VarCenterOffsetX, -999, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarZoomFactor, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				// Like the outline editor's below: the view keeps its default zoom for -999, so a new DTM
+				// starts centred at the default zoom.
+				AddObjectInt((int)VAR.VarCenterOffsetX, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarZoomFactor, -999, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarRotationAngle, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarCenterOffsetY, -999, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarCenterOffsetY, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarScanAveraging, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, ScanAveraging_Changed, true);
 				AddObjectInt((int)VAR.VarScanAveragingMode, 2, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarScanPointDecimation, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, ScanPointDecimation_Changed, true);
@@ -627,10 +629,12 @@ namespace SELBERO.PF.VDM2000.Dtm
 				// VarSyncSettings is overwritten there from this value.
 				AddObjectInt((int)VAR.VarEditorSyncSettings, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.VarSyncSettings, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.VarEditorCenterOffsetX, -999, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarEditorZoomFactor, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				// The outline editor keeps its default zoom for -999 and takes offsets as they are, so
+				// a new DTM starts centred at the default zoom.
+				AddObjectInt((int)VAR.VarEditorCenterOffsetX, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarEditorZoomFactor, -999, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarEditorRotationAngle, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
-				AddObjectInt((int)VAR.VarEditorCenterOffsetY, -999, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
+				AddObjectInt((int)VAR.VarEditorCenterOffsetY, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarShowGrid, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarUserLevel, 1, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarDisplayAdvancedMode, 1, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);

@@ -60,8 +60,8 @@ namespace SELBERO.PF.VDM2000.UI.Controls
 			frameEvaluation.VariableName = VAR.LabelEvaluation.ToString();
 			frameShadowDetect.VariableName = VAR.LabelShadowDetect.ToString();
 
-			// Labels are bound to the field-1 variables here, and SetFieldIndex leaves these label
-			// bindings as they are.
+			// Labels are bound to the field-1 variables here, and SetFieldIndex binds them to the
+			// variables of its field.
 			lblCObjectSize.VariableName = VAR.VarFieldObjectSize1.ToString();
 			lblCGapSize.VariableName = VAR.LabelGapSize.ToString();
 			lblCEvaluation.VariableName = VAR.VarFieldEvaluation1.ToString();
@@ -452,6 +452,13 @@ namespace SELBERO.PF.VDM2000.UI.Controls
 					chkEnableEvaluation.VariableName = VAR.VarFieldEnabled4.ToString();
 					break;
 			}
+			// The labels show caption, unit and validity of the field's own values.
+			lblCObjectSize.VariableName = updownObjectSize.VariableName;
+			lblCObjectSizeUnit.VariableName = updownObjectSize.VariableName;
+			lblCEvaluation.VariableName = updownEvaluation.VariableName;
+			lblCEvaluationUnit.VariableName = updownEvaluation.VariableName;
+			lblCShadowDetect.VariableName = updownShadowDetect.VariableName;
+			lblCShadowDetectUnit.VariableName = updownShadowDetect.VariableName;
 		}
 
 
