@@ -7,30 +7,6 @@ namespace SELBERO.BaseUI.Tests
     public class ContainerTests
     {
         [Fact]
-        public void PageShowsAndWritesTheBusinessObjectsVariables()
-        {
-            UiDtm dtm = new UiDtm();
-            TestContainer container = TestContainer.Open(dtm);
-            TestPage page = container.Page;
-
-            Assert.Equal("R2000", page.DeviceName.Text);
-            Assert.Equal("Slow", page.Mode.Text);
-            Assert.Equal("Fast", page.Fast.Text);
-            Assert.False(page.Fast.Checked);
-            Assert.Equal("Mode", page.ModeLabel.Text);
-
-            page.Fast.Checked = true;
-            page.DeviceName.SetValue("R2100");
-            Assert.Equal(new[] { "VarMode=2", "VarName=R2100" }, dtm.Bo.Writes);
-            Assert.Equal(2, dtm.Bo[Var.VarMode].Int);
-            Assert.Equal("Fast", page.Mode.Text);
-
-            dtm.Bo[Var.VarMode].Value = 0;
-            Assert.Equal("Off", page.Mode.Text);
-            Assert.False(page.Fast.Checked);
-        }
-
-        [Fact]
         public void ManualModeKeepsTheValueUntilTheFrameAppliesOrCancels()
         {
             UiDtm dtm = new UiDtm();

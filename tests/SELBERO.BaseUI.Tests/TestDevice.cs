@@ -74,8 +74,6 @@ namespace SELBERO.BaseUI.Tests
         public readonly BaseTextBox DeviceName = new BaseTextBox();
         public readonly BaseTextBox Level = new BaseTextBox();
         public readonly BaseComboBox Mode = new BaseComboBox();
-        public readonly BaseRadioButton Fast = new BaseRadioButton();
-        public readonly BaseLabel ModeLabel = new BaseLabel();
 
         public TestPage() : base(Var.MenuTest.ToString(), true)
         {
@@ -83,16 +81,10 @@ namespace SELBERO.BaseUI.Tests
             Level.VariableName = Var.VarLevel.ToString();
             Mode.VariableName = Var.VarMode.ToString();
             Mode.DropDownStyle = ComboBoxStyle.DropDownList;
-            Fast.VariableName = Var.VarMode.ToString();
-            Fast.CheckValue = 2;
-            ModeLabel.VariableName = Var.VarMode.ToString();
-            ModeLabel.Text = "#Mode#";
-            ModeLabel.SetBounds(20, 50, 100, 20);
             Mode.SetBounds(130, 50, 120, 20);
-            Fast.SetBounds(260, 50, 120, 20);
             DeviceName.SetBounds(130, 80, 120, 20);
             Level.SetBounds(130, 110, 120, 20);
-            Controls.AddRange(new Control[] { ModeLabel, Mode, Fast, DeviceName, Level });
+            Controls.AddRange(new Control[] { Mode, DeviceName, Level });
         }
     }
 

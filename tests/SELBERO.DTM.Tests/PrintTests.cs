@@ -8,7 +8,7 @@ namespace SELBERO.DTM.Tests
         [Fact]
         public void PrintXmlHoldsValidVariablesOnly()
         {
-            TestDtm dtm = TestDtm.Create("<RANGES/>");
+            TestDtm dtm = TestDtm.Create();
 
             string xml = dtm.Bo.GetPrintMenu(Var.MenuParameter.ToString()).GetPrintXml(dtm);
 

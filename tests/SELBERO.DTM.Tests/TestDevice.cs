@@ -11,9 +11,9 @@ namespace SELBERO.DTM.Tests
 {
     /// <summary>
     /// A small device on the 002 base classes, as a device DTM builds one: a business object with a
-    /// few variables, a range file and a print menu, joined to a DTM.
+    /// few variables and a print menu, joined to a DTM.
     /// </summary>
-    internal enum Var { MenuParameter = 1, Request, Result, VarPort, VarHidden }
+    internal enum Var { MenuParameter = 1, VarPort, VarHidden }
 
     internal class TestBo : BaseBo
     {
@@ -21,7 +21,7 @@ namespace SELBERO.DTM.Tests
 
         protected override DeviceDescriptorList GetDeviceDescriptorList()
         {
-            return new DeviceDescriptorList(Tracer, new DeviceDescriptor(Tracer, DataPath, "TestDevice", "", "", "RANGES.XML", ""));
+            return new DeviceDescriptorList(Tracer, new DeviceDescriptor(Tracer, DataPath, "TestDevice", "", "", "", ""));
         }
 
         protected override string GetVariableName(int var)
@@ -31,11 +31,8 @@ namespace SELBERO.DTM.Tests
 
         protected override void OnInitializeDataset(DeviceDescriptor devdesc)
         {
-            AddObjectInt((int)Var.Request, "", "", PERSISTENT.NOT_PERSISTENT, true, null, false);
-            AddObjectInt((int)Var.Result, "", "", PERSISTENT.NOT_PERSISTENT, true, null, false);
             AddObjectInt((int)Var.VarPort, 80, "", PERSISTENT.PERSISTENT, true, null, true);
             AddObjectInt((int)Var.VarHidden, 1, "", PERSISTENT.NOT_PERSISTENT, false, null, false);
-            SetValidationVariables((int)Var.Request, (int)Var.Result);
 
             PrintRootMenu root = new PrintRootMenu(Tracer, Var.MenuParameter.ToString());
             root.AddSubNode(new PrintVariable(Tracer, Var.VarPort.ToString(), "", false, null));
@@ -52,13 +49,12 @@ namespace SELBERO.DTM.Tests
         }
 
         /// <summary>
-        /// A new DTM instance for the device, its data files in a fresh folder.
+        /// A new DTM instance for the device, its data folder a fresh one.
         /// </summary>
-        public static TestDtm Create(string rangefile)
+        public static TestDtm Create()
         {
             string dir = Path.Combine(Path.GetTempPath(), "dtmtest-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "RANGES.XML"), rangefile);
             TestDtm dtm = new TestDtm(new TestBo(dir));
             dtm.InitNew("TestDevice");
             return dtm;

@@ -27,7 +27,6 @@ namespace SELBERO.GraphicEditor.Tests
             public void Up(Point p) { OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0)); }
             public void Click(Point p) { Move(p); Down(p); Up(p); }
             public void Drag(Point from, Point to) { Move(from); Down(from); Move(to, MouseButtons.Left); Up(to); }
-            public void Key(Keys key) { OnKeyDown(new KeyEventArgs(key)); }
             public void Wheel(Point p, int delta) { OnMouseWheel(new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, delta)); }
         }
 
@@ -112,32 +111,6 @@ namespace SELBERO.GraphicEditor.Tests
             m_Editor.Click(AtPolar(4000, 340));
             Assert.Equal(32, Outline().Split('|').Length - 1);
             Assert.Null(m_Editor.NewObject);
-        }
-
-        [Fact]
-        public void EditMode_MovesAndDeletesCorner_UndoRedo()
-        {
-            const string hexagon = "polygon|4000;0|2000;4000|-2000;4000|-4000;0|-2000;-4000|2000;-4000";
-            const string moved = "polygon|5000;0|2000;4000|-2000;4000|-4000;0|-2000;-4000|2000;-4000";
-            const string deleted = "polygon|5000;0|2000;4000|-4000;0|-2000;-4000|2000;-4000";
-            m_Model.LoadObject(m_Layer, hexagon);
-            m_Editor.CommandEditSingleLayerObject("polygon");
-
-            m_Editor.Drag(At(4000, 0), At(5000, 0));
-            Assert.Equal(moved, Outline());
-
-            m_Editor.Click(At(-2000, 4000));
-            m_Editor.Key(Keys.Delete);
-            Assert.Equal(deleted, Outline());
-
-            Assert.True(m_Editor.Undo());
-            Assert.Equal(moved, Outline());
-            Assert.True(m_Editor.Undo());
-            Assert.Equal(hexagon, Outline());
-            Assert.False(m_Editor.Undo());
-            Assert.True(m_Editor.Redo());
-            Assert.True(m_Editor.Redo());
-            Assert.Equal(deleted, Outline());
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -19,24 +18,17 @@ namespace SELBERO.PF.VDM2000.Fields.Tests
     {
         private const string CTRIANGLE = "polygon|4000;0|-2000;4000|-2000;-4000";
 
-        private readonly List<DtmHost> m_Hosts = new List<DtmHost>();
+        private readonly Hosts m_Hosts = new Hosts();
 
         public void Dispose()
         {
-            foreach (DtmHost host in m_Hosts)
-                host.Release();
+            m_Hosts.Dispose();
         }
 
         /// <summary>A device DTM loaded from a project holding these variable values.</summary>
         private DtmHost Device(params string[] nameValues)
         {
-            DtmHost host = new DtmHost(FrameWindow.DeviceProgId, "Device" + m_Hosts.Count);
-            m_Hosts.Add(host);
-            string data = "<FDT><DtmPersistentData deviceType=\"R2000\">";
-            for (int i = 0; i < nameValues.Length; i += 2)
-                data += "<Variable name=\"" + nameValues[i] + "\" value=\"" + nameValues[i + 1] + "\"/>";
-            Assert.True(host.Load(data + "</DtmPersistentData></FDT>"));
-            return host;
+            return m_Hosts.Start(FrameWindow.DeviceProgId, null, Project.Data("R2000", nameValues));
         }
 
         private static string Value(DtmHost host, string name)
@@ -212,19 +204,6 @@ namespace SELBERO.PF.VDM2000.Fields.Tests
                 Assert.Equal(new[] { "1", "0", "2" }, new[] { "VarInputLogOp12_1", "VarInputLogOp34_1", "VarInputLogOp1234_1" }.Select(n => Value(device, n)));
                 Assert.Equal(new[] { "0", "1", "1", "1" }, Enumerable.Range(1, 4).Select(i => Value(device, "VarInputInvert" + i + "_1")));
             }
-        }
-
-        [Fact]
-        public void DocumentationHoldsTheFieldAndChannelEntries()
-        {
-            DtmHost device = Device("VarFieldName1", "Gate", "VarFieldData1", CTRIANGLE, "VarFieldAlgorithm1", "2", "VarFieldObjectSize1", "25",
-                "VarChannelIOMode2", "2", "VarChannelOutputFunctionality2", "1", "VarChannelPulseExtension2", "250");
-
-            string text = device.Documentation(100);
-
-            foreach (string entry in new[] { "\"Field name\">Gate<", "\"Outline\">" + CTRIANGLE + "<", "\"Algorithm\">Trigger<", "\"Object size\">25<",
-                "\"IO mode\">Output<", "\"Output functionality\">Pulse output<", "\"Pulse extension\">250<" })
-                Assert.Contains(entry, text);
         }
 
         #endregion

@@ -118,10 +118,12 @@ namespace SELBERO.PF.VDM2000.Online.Tests
         public void MeasurementPageShowsTheUploadedSetupAndDownloadWritesChangedOnes()
         {
             Start();
-            m_Scanner.Set("samples_per_scan=7200&scan_direction=cw");
+            m_Scanner.Set("samples_per_scan=4200&scan_direction=cw");
             Control page = Page("Measurement setup");
             m_Dtms.Transfer(false);
-            Assert.True(Gui.Until(() => Gui.Text(page, "cmbScanResolution").StartsWith("7200 ")), Gui.Text(page, "cmbScanResolution"));
+            Assert.True(Gui.Until(() => Gui.Text(page, "cmbScanResolution").StartsWith("4200 ")), Gui.Text(page, "cmbScanResolution"));
+            // the frequencies offered follow the resolution's maximum: the uploaded 20 Hz is among them
+            Assert.True(Gui.Until(() => Gui.Text(page, "cmbSetValue") == "20"), Gui.Text(page, "cmbSetValue"));
             Assert.True(Gui.Find<RadioButton>(page, "rdScanDirection1").Checked);
 
             Gui.Choose(page, "cmbScanResolution", "1800 ");
@@ -134,6 +136,20 @@ namespace SELBERO.PF.VDM2000.Online.Tests
         }
 
         [Fact]
+        public void TheResolutionHintShowsOnlyForAResolutionTheScannersProtocolDoesNotSupport()
+        {
+            Start("--version 1.1");
+            Control page = Page("Measurement setup");
+            Assert.False(Gui.Find<Label>(page, "lblScanResolutionNotSupported").Visible);
+
+            Gui.Choose(page, "cmbScanResolution", "2800 ");
+            Apply();
+
+            page = Page("Measurement setup");
+            Assert.True(Gui.Until(() => Gui.Find<Label>(page, "lblScanResolutionNotSupported").Visible));
+        }
+
+        [Fact]
         public void HmiPageShowsTheUploadedSetupAndDownloadWritesTextAndALogoLoadedFromABitmap()
         {
             Start();
@@ -142,6 +158,8 @@ namespace SELBERO.PF.VDM2000.Online.Tests
             m_Dtms.Transfer(false);
             Assert.True(Gui.Until(() => Gui.Text(page, "txtLine1") == "Line A"), Gui.Text(page, "txtLine1"));
             Assert.Equal("German", Gui.Text(page, "cmbDisplayLanguage"));
+            // the scanner lists hmi_parameter_lock and hmi_static_text_1: no "not supported" hint
+            Assert.DoesNotContain(Gui.All(page).OfType<Label>(), l => l.Name.EndsWith("NotSupported") && l.Visible);
 
             // 252 x 24 pixels, 1 bit each: the first eight columns set, the rest clear
             string file = Path.Combine(Path.GetTempPath(), "logo252x24.bmp");

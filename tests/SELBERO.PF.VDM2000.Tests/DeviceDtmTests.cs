@@ -22,30 +22,18 @@ namespace SELBERO.PF.VDM2000.Tests
             "IO setup", "Overview", "Electrical function", "Logical function",
             "Scan data view", "Service / diagnosis", "About" };
 
-        private readonly List<DtmHost> m_Hosts = new List<DtmHost>();
+        private readonly Hosts m_Hosts = new Hosts();
 
         public void Dispose()
         {
-            foreach (DtmHost host in m_Hosts)
-                host.Release();
+            m_Hosts.Dispose();
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(CEXPORTKEY))
                 key.DeleteValue("ExportFunction", false);
         }
 
         private DtmHost Device(string deviceType = "R2000", string persistentData = null)
         {
-            DtmHost host = new DtmHost(FrameWindow.DeviceProgId, "Device" + m_Hosts.Count);
-            m_Hosts.Add(host);
-            Assert.True(persistentData == null ? host.InitNew(deviceType) : host.Load(persistentData));
-            return host;
-        }
-
-        private static string Data(string deviceType, params string[] nameValues)
-        {
-            string data = "<FDT><DtmPersistentData deviceType=\"" + deviceType + "\">";
-            for (int i = 0; i < nameValues.Length; i += 2)
-                data += "<Variable name=\"" + nameValues[i] + "\" value=\"" + nameValues[i + 1] + "\"/>";
-            return data + "</DtmPersistentData></FDT>";
+            return m_Hosts.Start(FrameWindow.DeviceProgId, deviceType, persistentData);
         }
 
         #region jobs
@@ -140,7 +128,9 @@ namespace SELBERO.PF.VDM2000.Tests
         [Fact]
         public void DocumentationOfTheConfigurationHoldsTheMenusAndValues()
         {
-            DtmHost device = Device();
+            const string triangle = "polygon|4000;0|-2000;4000|-2000;-4000";
+            DtmHost device = Device(null, Project.Data("R2000", "VarFieldName1", "Gate", "VarFieldData1", triangle, "VarFieldAlgorithm1", "2",
+                "VarFieldObjectSize1", "25", "VarChannelIOMode2", "2", "VarChannelOutputFunctionality2", "1", "VarChannelPulseExtension2", "250"));
             device.Tag = "Line 4";
 
             XmlDocument doc = new XmlDocument();
@@ -150,20 +140,14 @@ namespace SELBERO.PF.VDM2000.Tests
             foreach (string menu in new[] { "Overview", "Ethernet setup", "Measurement setup", "Display HMI", "Detection field 4", "I/O channel 4", "Version information" })
                 Assert.Contains(menu, text);
             Assert.Contains("Line 4", text);
+            // the entries of a detection field and an IO channel
+            foreach (string entry in new[] { "\"Field name\">Gate<", "\"Outline\">" + triangle + "<", "\"Algorithm\">Trigger<", "\"Object size\">25<",
+                "\"IO mode\">Output<", "\"Output functionality\">Pulse output<", "\"Pulse extension\">250<" })
+                Assert.Contains(entry, text);
         }
 
         [Fact]
-        public void TagSetThroughSetParametersComesBack()
-        {
-            DtmHost device = Device();
-
-            device.Tag = "Line 4";
-
-            Assert.Equal("Line 4", device.Tag);
-        }
-
-        [Fact]
-        public void SavedDataLoadsBackIntoTheSameValues()
+        public void TagSetThroughSetParametersAndSavedDataLoadBackIntoTheSameValues()
         {
             DtmHost device = Device();
             device.Tag = "Line 4";
@@ -186,7 +170,7 @@ namespace SELBERO.PF.VDM2000.Tests
         [Fact]
         public void PrintedLogicOfAnOutputChannelJoinsItsFourInputs()
         {
-            DtmHost device = Device(null, Data("R2000", "VarChannelIOMode1", "2", "VarChannelNumOfSignals1", "4",
+            DtmHost device = Device(null, Project.Data("R2000", "VarChannelIOMode1", "2", "VarChannelNumOfSignals1", "4",
                 "VarChannelUserTag1", "Door", "VarInputInvert2_1", "1", "VarInputLogOp12_1", "1", "VarInputLogOp1234_1", "2"));
 
             string text = device.Documentation(100);

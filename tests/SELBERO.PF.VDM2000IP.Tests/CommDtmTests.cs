@@ -18,7 +18,7 @@ namespace SELBERO.PF.VDM2000IP.Tests
     /// </summary>
     public class CommDtmTests : IDisposable
     {
-        private readonly List<DtmHost> m_Hosts = new List<DtmHost>();
+        private readonly Hosts m_Hosts = new Hosts();
 
         public CommDtmTests()
         {
@@ -29,16 +29,12 @@ namespace SELBERO.PF.VDM2000IP.Tests
 
         public void Dispose()
         {
-            foreach (DtmHost host in m_Hosts)
-                host.Release();
+            m_Hosts.Dispose();
         }
 
         private DtmHost Comm(string persistentData = null)
         {
-            DtmHost host = new DtmHost(FrameWindow.CommProgId, "Comm" + m_Hosts.Count);
-            m_Hosts.Add(host);
-            Assert.True(persistentData == null ? host.InitNew(null) : host.Load(persistentData));
-            return host;
+            return m_Hosts.Start(FrameWindow.CommProgId, null, persistentData);
         }
 
         [Fact]
@@ -54,20 +50,11 @@ namespace SELBERO.PF.VDM2000IP.Tests
         }
 
         [Fact]
-        public void TagSetThroughSetParametersComesBackInGetParameters()
+        public void TagSetThroughSetParametersComesBackAndDocumentationIsThePrintXml()
         {
             DtmHost comm = Comm();
-
             comm.Tag = "Line 4";
-
             Assert.Equal("Line 4", comm.Tag);
-        }
-
-        [Fact]
-        public void DocumentationOfTheConfigurationIsItsPrintXml()
-        {
-            DtmHost comm = Comm();
-            comm.Tag = "Line 4";
 
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(comm.Documentation(100));
@@ -81,7 +68,7 @@ namespace SELBERO.PF.VDM2000IP.Tests
         {
             using (Form form = Gui.Show(Comm().OpenControl(300)))
             {
-                Assert.Contains(Gui.Texts(form), t => t.Contains("1.4.0.1"));
+                Assert.Contains(Gui.All(form), c => c.Text.Contains("1.4.0.1"));
             }
         }
 
@@ -110,9 +97,7 @@ namespace SELBERO.PF.VDM2000IP.Tests
         [Fact]
         public void ChannelCarriesARequestToTheScannerAndTimesOutWithoutIt()
         {
-            DtmHost comm = Comm("<FDT><DtmPersistentData deviceType=\"R2000 IP Comm\"><Variable name=\"VarAddressMode\" value=\"0\"/>"
-                + "<Variable name=\"VarIPAddress1\" value=\"127\"/><Variable name=\"VarIPAddress2\" value=\"0\"/>"
-                + "<Variable name=\"VarIPAddress3\" value=\"0\"/><Variable name=\"VarIPAddress4\" value=\"1\"/></DtmPersistentData></FDT>");
+            DtmHost comm = Comm(Project.CommAtLoopback);
             IFdtCommunication channel = (IFdtCommunication)((IDtmChannel)comm.Dtm).GetChannels().Single(c => c.GetChannelPath() == FrameWindow.ChannelPath);
             VDM2000IPXmlConverter converter = new VDM2000IPXmlConverter("", "");
             ChannelAnswers answers = new ChannelAnswers();

@@ -431,7 +431,7 @@ namespace SELBERO.PF.VDM2000.Dtm
 				AddObjectInt((int)VAR.VarScanFrequencyResolution, 1, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarFilterType, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarComboListScanResolution, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.VarScanResolutionFeatureNotSupported, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
+				AddObjectInt((int)VAR.VarScanResolutionFeatureNotSupported, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, false, FeatureNotSupported_Changed, false);
 				// The default 25200 is only in the list used for devices without family "3".
 				AddObjectInt((int)VAR.VarScanResolution, 25200, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, ScanResolution_Changed, true);
 				AddObjectInt((int)VAR.VarScanFrequencyMeasuredValue, "-/-", "Hz", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.READONLY, false, false, "-/-");
@@ -712,8 +712,8 @@ namespace SELBERO.PF.VDM2000.Dtm
 				m_RegistryVariableList.Add((int)VAR.VarShowLegendLiveView);
 				// HMI-Setting
 				AddObjectInt((int)VAR.VarHMIDisplayImages, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
-				AddObjectInt((int)VAR.VarParameterLockFeatureNotSupported, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.NORMAL, false, false, 0);
-				AddObjectInt((int)VAR.VarDisplayModeFeatureNotSupported, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, enumReadOnlyHandling.NORMAL, false, false, 0);
+				AddObjectInt((int)VAR.VarParameterLockFeatureNotSupported, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, false, FeatureNotSupported_Changed, enumReadOnlyHandling.NORMAL, false, false, 0);
+				AddObjectInt((int)VAR.VarDisplayModeFeatureNotSupported, 0, "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, false, FeatureNotSupported_Changed, enumReadOnlyHandling.NORMAL, false, false, 0);
 				AddObjectInt((int)VAR.VarDisplayMode, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
 				AddObjectInt((int)VAR.VarComboListDisplayMode, "", "", CWBaseDefinitions.PERSISTENT.NON_PERSISTENT, true, null, false);
 				AddObjectInt((int)VAR.VarDisplayLanguage, 0, "", CWBaseDefinitions.PERSISTENT.PERSISTENT, true, null, true);
@@ -1431,6 +1431,15 @@ namespace SELBERO.PF.VDM2000.Dtm
 				}
 			}
 			GetObject(CWBaseDefinitions.DATASET.INPUT_OBJ, (int)VAR.VarScanResolutionFeatureNotSupported).Value = value;
+		}
+
+		/// <summary>
+		/// The "not supported" hints bound to the *FeatureNotSupported variables show only while the
+		/// value is 1: the value sets the validity that the hint labels follow.
+		/// </summary>
+		private void FeatureNotSupported_Changed(CWGenericBase.CWGenericDataType Changed)
+		{
+			Changed.Validity = (Changed.Int != 0);
 		}
 
 		/// <summary>
