@@ -6,7 +6,7 @@
 // joined to a channel it is FDT_STATE_COMMUNICATION, connected FDT_STATE_COMMUNICATION_RUNNING (CWBaseComm.cs).
 using System; using System.Collections; using System.Collections.Generic; using System.IO; using System.Text;
 using System.Windows.Forms; using System.Xml;
-using CWBaseDefinitions; using CodeWrights.JobManager; using Jigfdt.Fdt100;
+using CWBaseDefinitions; using Jigfdt.Fdt100;
 
 
 namespace CWGenericBase {
@@ -405,9 +405,9 @@ namespace CWGenericBase {
   }
   public class PacConfiguration {
     internal EXPORT ExportModeValue;
-    internal bool DirectConnectValue;
     public EXPORT ExportMode { set { ExportModeValue = value; } }
-    public bool DirectConnect { set { DirectConnectValue = value; } }
+    /// <summary>The communication connects without a gateway; nothing here depends on it.</summary>
+    public bool DirectConnect { set {} }
   }
   /// <summary>Device data information: where the DTM's data files are.</summary>
   public class PacDDInformation {

@@ -1,7 +1,7 @@
 // Stands in for namespace CWGenericBase of the third-party DTM SDK: business object and data items,
 // tracer, XmlSeeker (only the members the project calls). The communication and transaction classes are in CWBaseComm.cs.
 using System; using System.Collections; using System.Collections.Generic; using System.Globalization; using System.Xml;
-using CWBaseDefinitions; using CodeWrights.JobManager;
+using CWBaseDefinitions;
 
 namespace CWGenericBase {
 

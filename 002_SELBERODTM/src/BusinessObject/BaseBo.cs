@@ -236,15 +236,7 @@ namespace SELBERO.DTM.BusinessObject
             get { return m_DownloadCmdList; }
         }
 
-        protected string DataPath
-        {
-            get { return m_DataPath; }
-        }
-
-        /// <summary>
-        /// The DTM data folder given to the constructor (DianavLoc reads its files from there).
-        /// </summary>
-        public string DtmDataPath
+        protected internal string DataPath
         {
             get { return m_DataPath; }
         }

@@ -48,7 +48,7 @@ namespace SELBERO.DTM.Language
             // External resources referenced by the file are not resolved.
             m_XmlDoc.XmlResolver = null;
             m_SupportedLanguages = new ArrayList();
-            string filename = bo.DtmDataPath + "\\" + "DIANAVLOC.XML";
+            string filename = bo.DataPath + "\\" + "DIANAVLOC.XML";
             if (System.IO.File.Exists(filename))
             {
                 try

@@ -10,6 +10,7 @@ using Microsoft.Win32;
 using SELBERO.DTM.BusinessObject;
 using SELBERO.DTM.Cmds;
 using SELBERO.DTM.DeviceDescription;
+using SELBERO.PF.VDM2000;
 using SELBERO.PF.VDM2000.Cmds;
 using SELBERO.PF.VDM2000.DeviceDescription;
 using SELBERO.DTM.General;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using CWGenericBase;
 using SELBERO.DTM.General;
 using SELBERO.PF.VDM2000IP.Dtm;
-using SELBERO.PF.VDM2000IP.General;
 using CWBaseDefinitions;
 using SELBERO.PROTOCOL.VDM2000IP.Communication;
 using SELBERO.PROTOCOL.VDM2000IP.Cmds;
@@ -234,7 +233,7 @@ namespace SELBERO.PF.VDM2000IP.Communication
               }
               if (err != "")
               {
-                string message = ((DtmBo)m_Comm.BOModule).GetLangStringMsg(GeneralConsts.CMSG_CONNECTERROR, err);
+                string message = ((DtmBo)m_Comm.BOModule).GetLangStringMsg("MsgConnectError", err);
                 m_Comm.DTMModule.Events.OnErrorMessage(message);
               }
             }
@@ -684,6 +683,20 @@ namespace SELBERO.PF.VDM2000IP.Communication
       get { return m_TcpHandle; }
     }
 
+    // size of the packet at the start of m_ScanPacketBuf once its header is there; a size out of range drops the data
+    private void ReadScanPacketSize()
+    {
+      if (m_ScanReadPacketSize == 0 && m_ScanPacketBuf != null && m_ScanPacketBuf.Length >= 8)
+      {
+        m_ScanReadPacketSize = BitConverter.ToUInt32(m_ScanPacketBuf, 4);
+        if (m_ScanReadPacketSize < CMINPACKETSIZE || m_ScanReadPacketSize > int.MaxValue)
+        {
+          m_ScanReadPacketSize = 0;
+          m_ScanPacketBuf = null;
+        }
+      }
+    }
+
     private void ReceiveCallback(System.IAsyncResult ar)
     {
       try
@@ -712,15 +725,7 @@ namespace SELBERO.PF.VDM2000IP.Communication
             else offset = 0;
             Array.Copy(m_Buffer, 0, m_ScanPacketBuf, offset, bytesRead);
 
-            if (m_ScanReadPacketSize == 0 && m_ScanPacketBuf.Length >= 8)
-            {
-              m_ScanReadPacketSize = BitConverter.ToUInt32(m_ScanPacketBuf, 4);
-              if (m_ScanReadPacketSize < CMINPACKETSIZE || m_ScanReadPacketSize > int.MaxValue)
-              {
-                m_ScanReadPacketSize = 0;
-                m_ScanPacketBuf = null;
-              }
-            }
+            ReadScanPacketSize();
 
             while (m_ScanReadPacketSize != 0 && m_ScanPacketBuf.Length >= m_ScanReadPacketSize)
             {
@@ -779,15 +784,7 @@ namespace SELBERO.PF.VDM2000IP.Communication
                 m_ScanReadBuf = null;
               }
               // the rest of the chunk may already hold the next packet
-              if (m_ScanPacketBuf != null && m_ScanPacketBuf.Length >= 8)
-              {
-                m_ScanReadPacketSize = BitConverter.ToUInt32(m_ScanPacketBuf, 4);
-                if (m_ScanReadPacketSize < CMINPACKETSIZE || m_ScanReadPacketSize > int.MaxValue)
-                {
-                  m_ScanReadPacketSize = 0;
-                  m_ScanPacketBuf = null;
-                }
-              }
+              ReadScanPacketSize();
             }
           }
           m_TcpSocket.BeginReceive(m_Buffer, 0, CBUFSIZE, System.Net.Sockets.SocketFlags.None, new System.AsyncCallback(ReceiveCallback), this);

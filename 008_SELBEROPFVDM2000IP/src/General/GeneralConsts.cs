@@ -17,7 +17,6 @@ namespace SELBERO.PF.VDM2000IP.General
 	public const string CMSG_RESETDTMTODEFAULTS = "MsgResetDtmToDefaults";
 	public const string CMSG_DEVICEALREADYATTACHED = "MsgDeviceAlreadyAttached";
 	public const string CMSG_SCANDATANOTAVAILABLE = "MsgScanDataNotAvailable";
-	public const string CMSG_CONNECTERROR = "MsgConnectError";
 	/// <summary>
 	/// Allowed input characters for decimal fields; both '.' and ',' are accepted as the separator.
 	/// </summary>

@@ -11,6 +11,7 @@ using System.Drawing;
 
 using SELBERO.DTM.General;
 using Microsoft.Win32;
+using SELBERO;
 
 namespace SELBERO.PF.VDM2000.UI.Display
 {

@@ -6,6 +6,7 @@ using SELBERO.BaseUI.GenericControl;
 
 using SELBERO.PF.BaseUi.UI.Controls;
 using SELBERO.PF.VDM2000.Dtm;
+using SELBERO.PF.VDM2000.UI;
 using SELBERO.PF.VDM2000.UI.Controls;
 
 using VDM = SELBERO.PF.VDM2000.Dtm;

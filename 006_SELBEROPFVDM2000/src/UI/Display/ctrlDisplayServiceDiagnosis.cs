@@ -8,6 +8,7 @@ using SELBERO.PF.VDM2000.Dtm;
 using SELBERO.PF.VDM2000.UI.Controls;
 using SDKTYPELIBLib;
 using SELBERO.PF.BaseUi.UI.Controls;
+using SELBERO.PF.BaseUi.UI;
 
 namespace SELBERO.PF.VDM2000.UI.Display
 {
