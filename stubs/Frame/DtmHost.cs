@@ -33,6 +33,8 @@ namespace Frame
         public readonly List<string> Messages = new List<string>();
         /// <summary>Raised (on the DTM's thread) for each entry added to Messages.</summary>
         public event Action<DtmHost, string> Message;
+        /// <summary>Raised when the DTM reports a change of its parameters (e.g. its tag).</summary>
+        public event Action<DtmHost> ParameterChanged;
 
         public DtmHost(string progId, string systemTag)
         {
@@ -221,7 +223,12 @@ namespace Frame
 
         public bool OnErrorMessage(string systemTag, string errorMessage) { return Add(errorMessage); }
         public bool OnInvokedFunctionFinished(string systemTag, string invokeId, bool result) { return Add("Function " + invokeId + (result ? " finished" : " failed")); }
-        public bool OnParameterChanged(string systemTag, string parameter) { return true; }
+        public bool OnParameterChanged(string systemTag, string parameter)
+        {
+            Action<DtmHost> handler = ParameterChanged;
+            if (handler != null) handler(this);
+            return true;
+        }
         public bool OnUploadFinished(string systemTag, string invokeId, bool result) { return Add("Upload " + (result ? "finished" : "failed")); }
         public bool OnDownloadFinished(string systemTag, string invokeId, bool result) { return Add("Download " + (result ? "finished" : "failed")); }
         public bool OnOnlineStateChanged(string systemTag, bool onlineState) { Online = onlineState; return Add(onlineState ? "Connected" : "Disconnected"); }

@@ -117,6 +117,7 @@ namespace Frame
                 host.JoinTo(parent, ChannelPath);
             }
             host.Message += (h, text) => { if (IsHandleCreated) BeginInvoke(new Action(() => m_Log.Items.Add(h.SystemTag + ": " + text.Replace("\n", " ")))); };
+            host.ParameterChanged += h => { if (IsHandleCreated) BeginInvoke(new Action(() => { TreeNode node = FindNode(h); if (node != null) node.Text = h.SystemTag + " - " + h.Tag; })); };
             return host;
         }
 
@@ -236,8 +237,12 @@ namespace Frame
         private void EditTag(DtmHost host)
         {
             TextBox text = new TextBox { Text = host.Tag, Dock = DockStyle.Top };
-            Form dialog = new Form { Text = "Tag", Size = new Size(300, 90), AcceptButton = new Button { DialogResult = DialogResult.OK } };
-            dialog.Controls.Add(text);
+            Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
+            Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
+            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 32, FlowDirection = FlowDirection.RightToLeft };
+            buttons.Controls.AddRange(new Control[] { cancel, ok });
+            Form dialog = new Form { Text = "Tag", Size = new Size(300, 110), AcceptButton = ok, CancelButton = cancel };
+            dialog.Controls.AddRange(new Control[] { text, buttons });
             if (dialog.ShowDialog(this) == DialogResult.OK)
             {
                 host.Tag = text.Text;

@@ -66,9 +66,17 @@ namespace SELBERO.PF.VDM2000IP.Tests
         [Fact]
         public void AboutShowsTheDtmVersion()
         {
-            using (Form form = Gui.Show(Comm().OpenControl(300)))
+            DtmHost comm = Comm();
+            using (Form form = Gui.Show(comm.OpenControl(300)))
             {
                 Assert.Contains(Gui.All(form), c => c.Text.Contains("1.4.0.1"));
+            }
+            // the configuration tree's About page shows in the window, where its panel places it
+            using (Form form = Gui.Show(comm.OpenControl(100)))
+            {
+                Control page = Gui.OpenPage(form, "About");
+                Assert.Contains(Gui.All(page), c => c.Text.Contains("1.4.0.1"));
+                Assert.True(page.Parent.RectangleToScreen(page.Bounds).Contains(page.PointToScreen(System.Drawing.Point.Empty)));
             }
         }
 

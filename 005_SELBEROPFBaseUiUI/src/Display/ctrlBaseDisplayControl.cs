@@ -269,7 +269,10 @@ namespace SELBERO.PF.BaseUi.UI.Display
         {
             //ControlBoxのボーダーを再描画させるワークアラウンド
             //強制的に全部を再描画する以下の方法をとることにする。
-            SetWindowPos(
+            // Only a control that has its window is asked: reading Handle earlier would create the
+            // window before the control has a parent.
+            if (this.IsHandleCreated)
+                SetWindowPos(
                 this.Handle, IntPtr.Zero, 0, 0, 0, 0, 55
                 );
         }
