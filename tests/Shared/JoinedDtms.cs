@@ -31,6 +31,9 @@ internal sealed class ScannerStandIn : IDisposable
 
     public static ScannerStandIn Start(string options = "")
     {
+        // Under Mono, the service point for 127.0.0.1:80 now and then keeps a connection counted after
+        // its request has ended; with the default limit of two, every later request of the run would wait.
+        ServicePointManager.FindServicePoint(new Uri("http://127.0.0.1/")).ConnectionLimit = 100;
         string exe = Path.Combine(Path.GetDirectoryName(typeof(ScannerStandIn).Assembly.Location), "Scanner.exe");
         for (int attempt = 0; attempt < 120; attempt++)
         {

@@ -242,7 +242,9 @@ namespace SELBERO.PF.VDM2000IP.Communication
             {
               lock (m_TransactionCol.SyncRoot)
               {
-                if (m_TransactionCol.Count > 0)
+                // A connect that comes while the last items of the previous one are handled is
+                // validated first: its requests wait in the queue.
+                if (m_TransactionCol.Count > 0 && m_CommState != enumCommState.Validating)
                 {
                   item = (TransactionItem)m_TransactionCol[0];
                   m_TransactionCol.Remove(item);
