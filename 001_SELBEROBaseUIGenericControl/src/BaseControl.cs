@@ -171,7 +171,7 @@ namespace SELBERO.BaseUI.GenericControl
       get{return this.m_DisplayManager;}
     }
         
-    [System.ComponentModel.DefaultValue(true)]
+    [System.ComponentModel.DefaultValue(false)]
     public bool ShowBorder
     {
       get{return this.m_ShowBorder;}
@@ -205,8 +205,9 @@ namespace SELBERO.BaseUI.GenericControl
     }
 
     /// <summary>
-    /// Walks the whole child tree recursively so nested variable managers get the same managers,
-    /// not only direct children.
+    /// Walks the child tree recursively so nested variable managers get the same managers, not
+    /// only direct children. A BaseControl initializes its own children, so the walk does not go
+    /// into it.
     /// </summary>
     private void InitControls(Control ctrlcontainer)
     {
@@ -214,8 +215,8 @@ namespace SELBERO.BaseUI.GenericControl
       {
         if (ctrl is IBaseVariableManager)
           ((IBaseVariableManager) ctrl).InitializeControl(this.m_ComponentManager, this.m_DisplayManager);
-
-        InitControls(ctrl);
+        if (!(ctrl is BaseControl))
+          InitControls(ctrl);
       }
     }
     #endregion
@@ -332,9 +333,17 @@ namespace SELBERO.BaseUI.GenericControl
 					try
 					{
 						IntPtr hdc = GetWindowDC(m.HWnd);
-						Graphics g = Graphics.FromHdc(hdc);
-						this.PaintNonClientArea(g);
-						ReleaseDC(m.HWnd, hdc);
+						try
+						{
+							using (Graphics g = Graphics.FromHdc(hdc))
+							{
+								this.PaintNonClientArea(g);
+							}
+						}
+						finally
+						{
+							ReleaseDC(m.HWnd, hdc);
+						}
 					}
 					catch
 					{
