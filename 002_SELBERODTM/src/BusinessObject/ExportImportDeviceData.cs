@@ -87,6 +87,7 @@ namespace SELBERO.DTM.BusinessObject
 			}
 			catch(Exception e)
 			{
+				ret=false;
 				Tracer.Exception( cwt.TM_GENERAL , e );
 			}
 			return ret;
