@@ -344,9 +344,10 @@ namespace SELBERO.DTM.DeviceDescription
                     if (DeviceElement != null)
                     {
                         // retrieve all device information
-                        foreach (System.Xml.XmlElement element in DeviceElement.ChildNodes)
+                        foreach (System.Xml.XmlNode node in DeviceElement.ChildNodes)
                         {
-                            if (element.Name == "DEVICE")
+                            System.Xml.XmlElement element = node as System.Xml.XmlElement;
+                            if ((element != null) && (element.Name == "DEVICE"))
                             {
                                 descriptor = NewDeviceDescriptor(element, devicelistdir);
                                 // Entries without a name are dropped, and for duplicate names the
