@@ -397,7 +397,7 @@ namespace SELBERO.DTM.General
             try
             {
                 i = (int)data;
-                j = (int)((data - i) * 100);
+                j = (int)Math.Abs(((decimal)data - i) * 100);
                 retString = j.ToString("00").Trim();
                 if (retString.Length > 1)
                 {
@@ -411,7 +411,7 @@ namespace SELBERO.DTM.General
                 {
                     retString = "." + retString;
                 }
-                retString = i.ToString() + retString;
+                retString = (data < 0 && i == 0 && retString != "" ? "-" : "") + i.ToString() + retString;
             }
             catch
             {
@@ -433,11 +433,11 @@ namespace SELBERO.DTM.General
             try
             {
                 i = (int)data;
-                j = (int)((data - i) * 100);
+                j = Math.Abs((int)((data - i) * 100));
                 retString = j.ToString("00").Trim();
                 retString = retString.Substring(0, 1); //remove digits behind second digit
                 retString = "." + retString;
-                retString = i.ToString() + retString;
+                retString = (data < 0 && i == 0 ? "-" : "") + i.ToString() + retString;
             }
             catch
             {
