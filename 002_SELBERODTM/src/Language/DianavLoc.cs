@@ -159,7 +159,7 @@ namespace SELBERO.DTM.Language
             // if that gives nothing. The result is an empty list when neither exists.
             List<DianavLocEnumItem> retVal = new List<DianavLocEnumItem>();
 
-            if (m_Bo != null)
+            if (m_Bo != null && m_NamespaceMgr != null)
             {
                 // The language id is mapped through the business object's DianavLoc instance. An
                 // unknown id or one without a valid entry gives "", which means English.
