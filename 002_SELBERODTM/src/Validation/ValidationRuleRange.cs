@@ -49,8 +49,12 @@ namespace SELBERO.DTM.Validation
 			}
 
 			//Code for parsing dom tree
-			foreach(XmlElement node in baseelement.ChildNodes)
+			foreach(XmlNode childnode in baseelement.ChildNodes)
 			{
+				XmlElement node = childnode as XmlElement;
+				if (node == null)
+					continue;
+
 				if (node.Name == "RANGEENTRY")
 				{
 
@@ -255,8 +259,12 @@ namespace SELBERO.DTM.Validation
 			}
 
 			//Code for parsing dom tree
-			foreach(XmlElement node in baseelement.ChildNodes)
+			foreach(XmlNode childnode in baseelement.ChildNodes)
 			{
+				XmlElement node = childnode as XmlElement;
+				if (node == null)
+					continue;
+
 				if (node.Name == "ITEMENTRY")
 				{
 
