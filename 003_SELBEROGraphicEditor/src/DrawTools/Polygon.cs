@@ -76,7 +76,7 @@ namespace SELBERO.GraphicEditor.DrawTools
 
             // Copy runs before the points are appended, so copied points from source come first in
             // the list.
-            source.Copy(this);
+            Copy(source);
 
             for (int i = 1; i < data.Length; i++)
             {
