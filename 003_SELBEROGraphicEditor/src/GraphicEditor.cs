@@ -896,7 +896,6 @@ namespace SELBERO.GraphicEditor
                     case enumCommandType.edit:
                         if (m_editTool != null)
                         {
-                            curmousepoint = ToUnit(m_MouseDownPosition);
                             if (m_SnapPoint != null)
                             {
                                 curmousepoint = m_SnapPoint.SnapPoint;
@@ -912,7 +911,6 @@ namespace SELBERO.GraphicEditor
                     case enumCommandType.draw:
                         if (m_NewObject != null)
                         {
-                            curmousepoint = ToUnit(m_MouseDownPosition);
                             if (m_SnapPoint != null)
                             {
                                 curmousepoint = m_SnapPoint.SnapPoint;
