@@ -56,10 +56,13 @@ namespace SELBERO.PF.VDM2000.Cmds
 					{
 						srevision = "-";
 					}
-					else if (srevision.Length == 1)
+					else
 					{
-						srevision = "0" + srevision;
-						nrevision = ToolFunctions.ToInt(srevision)/100f;
+						if (srevision.Length == 1)
+						{
+							srevision = "0" + srevision;
+						}
+						nrevision = ToolFunctions.ToInt(srevision)/(float)System.Math.Pow(10, srevision.Length);
 					}
 
 					// If the major version is missing, the text shows "-" and the number uses 0.
