@@ -54,6 +54,10 @@ namespace SELBERO.PF.VDM2000.R2000GraphicEditor
                     m_ControlList.Clear();
                 }
             }
+            if (m_ChartRadarParameter != null)
+            {
+                m_ChartRadarParameter.Changed -= new EventHandler(ChartRadarParameter_Changed);
+            }
             m_ChartRadarParameter = null;
             m_GridLines = null;
             m_ControlList = null;
