@@ -39,19 +39,24 @@ namespace SELBERO.PF.VDM2000.UI.Controls
 
         private string m_MaxItemValue = "";
 
+        private bool m_SettingMaxItems;
+
         /// <summary>
         /// This method is overridden to store all items from the list
         /// </summary>
         protected override void OnComboItemsSet()
         {
             base.OnComboItemsSet();
+            if (m_SettingMaxItems) return;
 
             // as lng as all items are available the combobox shall be reinitialised
             m_AllComboItems = new ComboItem[Items.Count];
             // Every entry is expected to be a ComboItem; any other entry is stored as null.
             for (int i = 0; i < Items.Count; i++) m_AllComboItems[i] = Items[i] as ComboItem;
             // Runs after the full list has been cached, so the limit applies to the new items.
-            SetMaxItemValue(m_MaxItemValue);
+            string maxvalue = m_MaxItemValue;
+            m_MaxItemValue = "";
+            SetMaxItemValue(maxvalue);
         }
 
         /// <summary>
@@ -96,7 +101,9 @@ namespace SELBERO.PF.VDM2000.UI.Controls
 
                     matchitems = new ComboItem[itempos];
                     for (int i = 0; i < itempos; i++) matchitems[i] = m_AllComboItems[i];
-                    SetComboItems(matchitems);
+                    m_SettingMaxItems = true;
+                    try { SetComboItems(matchitems); }
+                    finally { m_SettingMaxItems = false; }
 
                     // set the selected item
                     if (selecteditem != null)
