@@ -177,14 +177,15 @@ namespace SELBERO.PF.VDM2000.Fields.Tests
         [Fact]
         public void LogicalFunctionCombinesInvertedInputsWithTheirOperatorsAndShowsTheResult()
         {
-            DtmHost device = Device("VarChannelIOMode1", "2", "VarChannelNumOfSignals1", "4");
+            DtmHost device = Device("VarChannelIOMode1", "2", "VarChannelNumOfSignals1", "4", "VarChannelIOMode2", "2", "VarChannelNumOfSignals2", "2", "VarInputLogOp12_2", "1");
             using (Form form = Gui.Show(device.OpenControl(100)))
             {
-                Control channel1 = Gui.Find<Control>(Gui.OpenPage(form, "Logical function"), "ctrlChannelLogicalFunction0");
-                Control output = Gui.Find<Control>(channel1, "ctrlLEDOutput");
+                Control page = Gui.OpenPage(form, "Logical function");
+                Control channel1 = Gui.Find<Control>(page, "ctrlChannelLogicalFunction0");
+                Func<Control, int> ledOf = channel => { Control output = Gui.Find<Control>(channel, "ctrlLEDOutput"); return (int)output.GetType().GetProperty("Value").GetValue(output); };
                 Func<int, string, CheckBox> box = (i, name) => Gui.Find<CheckBox>(Gui.Find<Control>(channel1, "ctrlLogicInputSignal" + i), name);
                 Func<string, ComboBox> operation = name => Gui.Find<ComboBox>(Gui.Find<Control>(channel1, name), "cmbOperation");
-                Func<int> led = () => (int)output.GetType().GetProperty("Value").GetValue(output);
+                Func<int> led = () => ledOf(channel1);
 
                 // (I1 OR NOT I2) XOR (NOT I3 AND NOT I4), tried with I1 set and the others clear
                 Gui.Choose(operation("ctrlLogicOperation12"), 1);
@@ -199,6 +200,12 @@ namespace SELBERO.PF.VDM2000.Fields.Tests
                 box(3, "chkInvert").Checked = true;
                 Gui.Pump();
                 Assert.Equal(0, led());
+
+                // With two inputs the I1/I2 operation gives the result: I1 OR I2, tried with I1 set
+                Control channel2 = Gui.Find<Control>(page, "ctrlChannelLogicalFunction1");
+                Gui.Find<CheckBox>(Gui.Find<Control>(channel2, "ctrlLogicInputSignal0"), "chkTest").Checked = true;
+                Gui.Pump();
+                Assert.Equal(2, ledOf(channel2));
                 Gui.Apply(form);
 
                 Assert.Equal(new[] { "1", "0", "2" }, new[] { "VarInputLogOp12_1", "VarInputLogOp34_1", "VarInputLogOp1234_1" }.Select(n => Value(device, n)));

@@ -208,8 +208,12 @@ namespace SELBERO.PF.VDM2000.UI.Controls
 
         private void ctrlLogicOperation12_OutputChanged(object sender, EventArgs e)
         {
-            // Both first-stage results always feed the final stage together.
-            this.ctrlLogicOperation1234.SetInput(this.ctrlLogicOperation12.Output, this.ctrlLogicOperation34.Output);
+            // With four inputs both first-stage results feed the final stage together. With two
+            // inputs the 1/2 result is the output.
+            if (m_InputSignalCount > 2)
+                this.ctrlLogicOperation1234.SetInput(this.ctrlLogicOperation12.Output, this.ctrlLogicOperation34.Output);
+            else if (m_InputSignalCount > 1)
+                UpdateOutputSignal(this.ctrlLogicOperation12.Output);
         }
 
         private void ctrlLogicOperation1234_OutputChanged(object sender, EventArgs e)
