@@ -563,6 +563,7 @@ namespace SELBERO.PF.VDM2000.UI.Controls
 			// Point.Empty means no pan is in progress, so a press exactly at (0,0) does not start
 			// a pan.
 			this.m_MouseDownPosition = Point.Empty;
+			this.m_MouseDownRotationAngle = null;
 			
 			//Check controls
 			foreach (General.ChartButton btn in this.m_ButtonList)
@@ -597,8 +598,8 @@ namespace SELBERO.PF.VDM2000.UI.Controls
 					int newRotationAngle = (int)SELBERO.GraphicEditor.Utils.ScreenUtils.CalculateRotationAngle(new Point(x, y));
 					
 					// The first Shift-drag move only records the start angle. Later moves rotate
-					// by the difference. The start angle is cleared when the mouse is dragged
-					// without Shift.
+					// by the difference. The start angle is cleared on mouse up and when the
+					// mouse is dragged without Shift.
 					if (m_MouseDownRotationAngle == null)
 					{
 						m_MouseDownRotationAngle = newRotationAngle;
