@@ -1391,7 +1391,12 @@ namespace SELBERO.PF.VDM2000.UI.Display
                 if (this.InvokeRequired)
                 {
                     DoOnUpdateDelegate del = new DoOnUpdateDelegate(this.DoOnUpdate);
-                    this.BeginInvoke(del, new object[] { iVariable, enObserver, newValue });
+                    this.BeginInvoke((MethodInvoker)delegate
+                    {
+                        this.m_ChangeBlocked = true;
+                        del(iVariable, enObserver, newValue);
+                        this.m_ChangeBlocked = false;
+                    });
                 }
                 else
                 {
