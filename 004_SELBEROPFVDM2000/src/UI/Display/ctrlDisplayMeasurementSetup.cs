@@ -123,7 +123,7 @@ namespace SELBERO.PF.VDM2000.UI.Display
             this.rdScanFrequencyResolution4.Name = "rdScanFrequencyResolution4";
             this.rdScanFrequencyResolution4.Size = new System.Drawing.Size(212, 20);
             this.rdScanFrequencyResolution4.TabIndex = 3;
-            this.rdScanFrequencyResolution4.Text = "#ScanFrequencyResplution3#";
+            this.rdScanFrequencyResolution4.Text = "#ScanFrequencyResplution4#";
             // 
             // rdScanFrequencyResolution3
             // 
