@@ -120,7 +120,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
 		#endregion
 
 		/// <summary>
-		/// Opens the screen of the first row's MENU value once components are ready; with no rows
+		/// Opens the screen of the first row's DISPLAY value once components are ready; with no rows
 		/// or no DisplayManager nothing is opened.
 		/// </summary>
 		protected override void	OnInitialised()
@@ -128,7 +128,7 @@ namespace SELBERO.PF.BaseUi.UI.Controls
 			//ウインドウがコンストラクトされ、各部品が生成完了した段階で呼ばれます。
 			//ここから他部品へのアクセスが可能になります。
 			if(DisplayManager !=null && treeData.Rows.Count > 0)
-				DisplayManager.ShowDisplay((string)this.treeData[0,CCOL_MENU]);
+				DisplayManager.ShowDisplay((string)this.treeData[0,CCOL_DISPLAY]);
 			
 			base.OnInitialised();
 		}
