@@ -797,6 +797,10 @@ namespace SELBERO.PF.VDM2000.General
                         if (cancel)
                             break;
                     }
+                    if (t < tmplist.Count)
+                    {
+                        tmplist.RemoveRange(t, tmplist.Count - t);
+                    }
                     m_PointListOrg = tmplist;
 
                     // Replaces each group of N consecutive points with one point at the mean of
