@@ -46,7 +46,9 @@ namespace SELBERO.PF.VDM2000.UI.Controls
 				m_AllComboItems[i1] = Items[i1] as ComboItem;
 			}
 
-			SetMaxItemValue(m_MaxItemValue);
+			string maxItemValue = m_MaxItemValue;
+			m_MaxItemValue = "";
+			SetMaxItemValue(maxItemValue);
 		}
 
 		public void SetMaxItemValue(string newvalue)
