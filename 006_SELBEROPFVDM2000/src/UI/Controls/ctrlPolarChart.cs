@@ -377,6 +377,7 @@ namespace SELBERO.PF.VDM2000.UI.Controls
 			base.OnMouseUp (e);
 			// Point.Empty marks that no drag is in progress.
 			m_MouseDownPosition = Point.Empty;
+			m_MouseDownRotationAngle = null;
 			foreach(ChartButton o in m_ButtonList)
 			{
 				if(o.OnMouseUp(e))
