@@ -35,6 +35,8 @@ namespace SELBERO.PF.VDM2000.UI.Controls
             // BackColor setter throws.
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             this.BackColor = Color.Transparent;
+            // Show the picture that matches the default Value (0 = Forward).
+            picData0.BringToFront();
         }
 
         /// <summary>
