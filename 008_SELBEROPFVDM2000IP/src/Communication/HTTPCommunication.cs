@@ -445,8 +445,8 @@ namespace SELBERO.PF.VDM2000IP.Communication
         if (postdata != null)
         {
           wr.Method = "POST";
-          Stream stream = wr.GetRequestStream();
           wr.ContentType = contenttype;
+          Stream stream = wr.GetRequestStream();
           stream.Write(postdata, 0, postdata.Length);
           stream.Close();
         }
@@ -540,7 +540,7 @@ namespace SELBERO.PF.VDM2000IP.Communication
         PerformanceTime pfm = new PerformanceTime();
         if (m_TcpComm != null)
         {
-          lock (m_TransactionCol)
+          lock (m_TransactionCol.SyncRoot)
           {
             m_TransactionCol.Insert(0, new TransactionItem(new VDM2000IPTransactionInfo(null, "", "", "tcpstop_scandata"), null));
           }
@@ -575,7 +575,7 @@ namespace SELBERO.PF.VDM2000IP.Communication
           {
             if (m_TcpFeedSupported == false)
             {
-              lock (m_TransactionCol)
+              lock (m_TransactionCol.SyncRoot)
               {
                 VDM2000IPTransactionInfo info = new VDM2000IPTransactionInfo(null, "", "", "cmd/feed_watchdog?handle=" + m_TcpComm.TcpHandle);
                 m_TransactionCol.Insert(0, new TransactionItem(info, null));
