@@ -46,7 +46,7 @@ namespace SELBERO.PF.VDM2000IP.General
                     if (dwNumEntries > 0)
                     {
                         // get location of first element
-                        int firstElement = (int)buffer + Marshal.SizeOf(structSize);
+                        long firstElement = buffer.ToInt64() + Marshal.SizeOf(structSize);
 
                         // The table starts with a 32-bit entry count followed by the rows, which
                         // are read one row size apart.
