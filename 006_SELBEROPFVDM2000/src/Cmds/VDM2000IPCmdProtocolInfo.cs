@@ -48,7 +48,7 @@ namespace SELBERO.PF.VDM2000.Cmds
                         {
                             minor = "0" + minor;
                         }
-                        minorValue = ToolFunctions.ToInt(minor) / 100f;
+                        minorValue = ToolFunctions.ToInt(minor) / (float)System.Math.Pow(10, minor.Length);
                     }
                     // A missing major shows as "-" in the text but counts as 0 in the number.
                     versionItem.Value = VDM2000IPBaseCmd.GetCmdItem(repsonseHashList, "version_major", "-") + "." + minor;
