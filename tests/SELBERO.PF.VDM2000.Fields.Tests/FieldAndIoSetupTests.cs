@@ -185,21 +185,20 @@ namespace SELBERO.PF.VDM2000.Fields.Tests
                 Func<Control, int> ledOf = channel => { Control output = Gui.Find<Control>(channel, "ctrlLEDOutput"); return (int)output.GetType().GetProperty("Value").GetValue(output); };
                 Func<int, string, CheckBox> box = (i, name) => Gui.Find<CheckBox>(Gui.Find<Control>(channel1, "ctrlLogicInputSignal" + i), name);
                 Func<string, ComboBox> operation = name => Gui.Find<ComboBox>(Gui.Find<Control>(channel1, name), "cmbOperation");
-                Func<int> led = () => ledOf(channel1);
 
                 // (I1 OR NOT I2) XOR (NOT I3 AND NOT I4), tried with I1 set and the others clear
                 Gui.Choose(operation("ctrlLogicOperation12"), 1);
                 Gui.Choose(operation("ctrlLogicOperation1234"), 2);
                 box(0, "chkTest").Checked = true;
                 Gui.Pump();
-                Assert.Equal(2, led());
+                Assert.Equal(2, ledOf(channel1));
                 box(1, "chkInvert").Checked = true;
                 box(2, "chkInvert").Checked = true;
                 Gui.Pump();
-                Assert.Equal(2, led());
+                Assert.Equal(2, ledOf(channel1));
                 box(3, "chkInvert").Checked = true;
                 Gui.Pump();
-                Assert.Equal(0, led());
+                Assert.Equal(0, ledOf(channel1));
 
                 // With two inputs the I1/I2 operation gives the result: I1 OR I2, tried with I1 set
                 Control channel2 = Gui.Find<Control>(page, "ctrlChannelLogicalFunction1");
