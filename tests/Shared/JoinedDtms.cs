@@ -234,11 +234,16 @@ internal static partial class Gui
         }
     }
 
-    /// <summary>The entries of the configuration tree, top to bottom.</summary>
+    /// <summary>
+    /// The entries of the configuration tree, top to bottom, once their titles have arrived: the label module
+    /// replaces the "#menu#" placeholders from a pool thread some time after the page shows.
+    /// </summary>
     public static List<string> TreeEntries(Control parent)
     {
         C1FlexGrid tree = Find<C1FlexGrid>(parent, "treeData");
-        return Enumerable.Range(0, tree.Rows.Count).Select(r => tree[r, "TITLE"] + "").ToList();
+        Func<List<string>> titles = () => Enumerable.Range(0, tree.Rows.Count).Select(r => tree[r, "TITLE"] + "").ToList();
+        Until(() => !titles().Any(t => t.StartsWith("#")));
+        return titles();
     }
 
     /// <summary>Clicks a tree entry and gives the page it shows.</summary>
