@@ -56,6 +56,10 @@ namespace SELBERO.PF.VDM2000.Fields.Tests
                 Assert.Equal("Door", Gui.Find<Control>(page, "txtFieldName3").Text);
                 Assert.Equal("3 points", Gui.Find<Control>(page, "lblFieldType3").Text);
                 Assert.Equal("empty", Gui.Find<Control>(page, "lblFieldType4").Text);
+                // the headline stripe is drawn darker than the page, down to black on a black page
+                Control overview = Gui.Find<Control>(page, "MenuDetectionFieldOverview");
+                overview.BackColor = Color.Black;
+                Assert.Equal(Color.Black.ToArgb(), Gui.Find<Control>(overview, "panelHeadline").BackColor.ToArgb());
                 TabControl tabs = Gui.Find<TabControl>(page, "tabData");
 
                 Gui.Raise(Gui.Find<Control>(page, "lblFieldType3"), "OnClick", EventArgs.Empty);

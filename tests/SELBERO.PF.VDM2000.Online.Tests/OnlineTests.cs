@@ -222,6 +222,11 @@ namespace SELBERO.PF.VDM2000.Online.Tests
 
             Gui.Find<RadioButton>(page, "rdLocatorIndication0").PerformClick();
             Assert.True(Gui.Until(() => m_Scanner.Get("locator_indication").Contains("\"off\"")));
+
+            // the LED preview raises the image of the digit it is given
+            Control led = Gui.Find<Control>(page, "ctrlLEDDisplay");
+            led.GetType().GetProperty("Value").SetValue(led, 1);
+            Assert.Equal("picData1", led.Controls.Cast<Control>().First(c => c.Name.StartsWith("picData")).Name);
         }
 
         [Fact]

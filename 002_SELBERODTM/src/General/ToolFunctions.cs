@@ -863,11 +863,11 @@ namespace SELBERO.DTM.General
         public static System.Drawing.Color DarkenColor(System.Drawing.Color color, float factor)
         {
             // Each channel moves down by its distance from 255 times factor, e.g. R=200 with
-            // factor 0.5 gives 200 - 27.5 = 172. Channels must stay at or above 0: R=100 with
-            // factor 1 gives -55, and FromArgb throws.
-            float r = color.R - ((255 - color.R) * factor);
-            float g = color.G - ((255 - color.G) * factor);
-            float b = color.B - ((255 - color.B) * factor);
+            // factor 0.5 gives 200 - 27.5 = 172. A channel that would go below 0 (R=100 with
+            // factor 1 gives -55) stays at 0.
+            float r = Math.Max(0, color.R - ((255 - color.R) * factor));
+            float g = Math.Max(0, color.G - ((255 - color.G) * factor));
+            float b = Math.Max(0, color.B - ((255 - color.B) * factor));
 
             return System.Drawing.Color.FromArgb(color.A, (int)r, (int)g, (int)b);
         }

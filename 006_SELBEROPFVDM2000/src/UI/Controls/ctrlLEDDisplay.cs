@@ -596,10 +596,10 @@ namespace SELBERO.PF.VDM2000.UI.Controls
 						picData3.BringToFront();
 						break;
 					case	2:
-						picData1.BringToFront();
+						picData2.BringToFront();
 						break;
 					case	1:
-						picData2.BringToFront();
+						picData1.BringToFront();
 						break;
 					default :
 						picData0.BringToFront();
